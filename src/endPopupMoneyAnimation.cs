@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class endPopupMoneyAnimation : MonoBehaviour {
+	public void popupAnimComplete(float value){
+		GameObject.Find("_GM").GetComponent<GameMain>().endMoneyAnimation();
+	}
+}
