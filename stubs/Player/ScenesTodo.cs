@@ -1,0 +1,6 @@
+public static partial class Scenes {
+	static void Map() { }
+	static void Level() { }
+	static void Tutorial() { }
+	static void Spending() { }
+}
