@@ -62,6 +62,9 @@ public class LoadingMain : MonoBehaviour {
 		
 		Util.shopUpdatedObjective = LocalData.getLocalData("shopUpdatedObjective");
 		
+		Util.onSaleItemNumbers = new List<int>();
+		for (int i = 0; i < Util.NUMBER_OF_SHOP_ITEMS; i++) Util.onSaleItemNumbers.Add(LocalData.getLocalData("shopItem_" + i));
+		
 		//Objectives
 		Util.currentObjective = LocalData.getLocalData("currentObjective");
 		
