@@ -55,6 +55,7 @@ public static class Program {
 				break;
 			case "key":
 				Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+				Engine.Frame();
 				break;
 			case "show":
 				Show(output);
