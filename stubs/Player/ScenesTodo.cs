@@ -1,5 +1,4 @@
 public static partial class Scenes {
 	static void Level() { }
 	static void Tutorial() { }
-	static void Spending() { }
 }
