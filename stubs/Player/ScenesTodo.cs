@@ -1,4 +1,3 @@
 public static partial class Scenes {
 	static void Level() { }
-	static void Tutorial() { }
 }
