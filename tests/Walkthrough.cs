@@ -27,3 +27,63 @@ public static class Walkthrough {
 	/// <summary>Opens the last chimney's present and waits for the spending screen.</summary>
 	public const string OpenLastPresent = "mouse 25 1.5\nframes 2\nclick\nframes 300";
 }
+
+/// <summary>Reads where things are in the level and aims the sweep's jumps at the next chimney.</summary>
+public static class LevelPlay {
+	static float[] Position(string line) {
+		string[] parts = line.Split(' ');
+		return new[] { float.Parse(parts[parts.Length - 4], CultureInfo.InvariantCulture), float.Parse(parts[parts.Length - 3], CultureInfo.InvariantCulture) };
+	}
+
+	public static float[] Player(Session game) { return Position(game.Lines("where Player(Clone)")[0]); }
+
+	/// <summary>The nearest chimney ahead of the sweep.</summary>
+	public static float[] NextChimney(Session game) {
+		float x = Player(game)[0];
+		float[] best = null;
+		foreach (string line in game.Lines("where Chimney(Clone)")) {
+			float[] c = Position(line);
+			if (c[0] > x + 1.5f && (best == null || c[0] < best[0])) best = c;
+		}
+		return best;
+	}
+
+	/// <summary>Frames of holding that carry a 45-degree jump dx along, landing drop lower.</summary>
+	public static int Hold(float dx, float drop) {
+		int best = 0;
+		float bestError = float.MaxValue;
+		for (int hold = 1; hold < 57; hold++) {
+			double v = (1 + 0.25 * (hold + 1)) * 0.7305 / System.Math.Sqrt(2);
+			double t = (v + System.Math.Sqrt(v * v + 2 * 9.81 * drop)) / 9.81;
+			double error = System.Math.Abs(v * t - dx);
+			if (error < bestError) { bestError = (float)error; best = hold; }
+		}
+		return best;
+	}
+
+	/// <summary>Jumps onto the next chimney, or short of it by the distance given.</summary>
+	public static void JumpToNext(Session game, float shortBy = 0) {
+		float[] from = Player(game), to = NextChimney(game);
+		game.Do(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}\nframes 1\ndown\nframes {2}\nup\nframes 150",
+			from[0] + 3, from[1] + 3, Hold(to[0] - from[0] - shortBy, from[1] - 0.5f - to[1])));
+	}
+
+	/// <summary>Hovers the chimney the sweep stands on and clicks it.</summary>
+	public static string Search(Session game) {
+		float[] p = Player(game);
+		return game.Do(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}\nframes 1\nclick\nframes 1\nshow", p[0], p[1] - 1.5f));
+	}
+
+	/// <summary>Hovers the present on the chimney the sweep stands on and clicks it.</summary>
+	public static string OpenPresent(Session game) {
+		float[] p = Player(game);
+		return game.Do(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}\nframes 1\nclick\nframes 60\nshow", p[0], p[1] + 1.5f));
+	}
+
+	/// <summary>A game saved with the prefs given, through the day screen and the map onto the first area.</summary>
+	public static Session FirstArea(string prefs, int seed) {
+		var game = new Session("firstTime=1 " + prefs);
+		game.Do("seed " + seed + "\nframes 400\npoint MapArea0\nclick\nframes 120");
+		return game;
+	}
+}

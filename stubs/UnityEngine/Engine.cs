@@ -111,8 +111,8 @@ namespace UnityEngine {
 			if (hit != _hovered) {
 				Collider before = _hovered;
 				_hovered = hit;
-				if (before != null) before.gameObject.SendMessage("OnMouseExit");
-				if (hit != null) hit.gameObject.SendMessage("OnMouseEnter");
+				if (before != null) before.gameObject.Send("OnMouseExit", null, true);
+				if (hit != null) hit.gameObject.Send("OnMouseEnter", null, true);
 			}
 			// 7. end of frame
 			Object[] doomed = destroyQueue.ToArray();

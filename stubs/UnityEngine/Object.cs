@@ -178,9 +178,12 @@ namespace UnityEngine {
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
-		public void SendMessage(string methodName, object value) {
+		public void SendMessage(string methodName, object value) { Send(methodName, value, false); }
+
+		/// <summary>Engine events (pointer, triggers) reach only behaviours that have started.</summary>
+		internal void Send(string methodName, object value, bool startedOnly) {
 			foreach (Component c in components.ToArray()) {
-				if (c is MonoBehaviour && !c.destroyed) Engine.Call(c, methodName, value);
+				if (c is MonoBehaviour mb && !c.destroyed && (mb.started || !startedOnly)) Engine.Call(c, methodName, value);
 			}
 		}
 

@@ -136,8 +136,8 @@ namespace UnityEngine {
 		}
 
 		static void Tell((Collider, Collider) pair, string message) {
-			if (!pair.Item1.IsDead) pair.Item1.gameObject.SendMessage(message, pair.Item2);
-			if (!pair.Item2.IsDead) pair.Item2.gameObject.SendMessage(message, pair.Item1);
+			if (!pair.Item1.IsDead) pair.Item1.gameObject.Send(message, pair.Item2, true);
+			if (!pair.Item2.IsDead) pair.Item2.gameObject.Send(message, pair.Item1, true);
 		}
 
 		/// <summary>Distance along the ray to the box, or -1; a box holding the origin is not hit.</summary>
