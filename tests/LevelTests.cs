@@ -20,3 +20,87 @@ public class LevelTests {
 		}
 	}
 }
+
+public class LevelJobTests {
+	[Fact]
+	public void SearchingTheChimneyStoodOnPaysOnceWithAPopup() {
+		using (var game = FirstArea("currentObjective=3 coins=50", 5)) {
+			JumpToNext(game);
+			string searched = Search(game);
+			Assert.Contains("MoneyPopup: +5", searched);
+			Assert.Contains("CoinsText: 55", searched);
+			Assert.Equal(55, Util.coins);
+			Assert.Contains("CoinsText: 55", Search(game));
+			Assert.Equal(55, Util.coins);
+			float[] chimney = Current(game);
+			Assert.Contains(string.Format(System.Globalization.CultureInfo.InvariantCulture, "CoinParticles {0:F2} {1:F2}", chimney[0], chimney[1] + 1), game.Do("where CoinParticles"));
+		}
+	}
+
+	[Fact]
+	public void OpeningASearchedItemChimneysPresentStoresAndRevealsTheItem() {
+		using (var game = FirstArea("currentObjective=3 coins=50", 5)) {
+			for (int i = 0; i < 2; i++) {
+				JumpToNext(game);
+				Assert.DoesNotContain("CollectPresent_text", Search(game));
+			}
+			JumpToNext(game);
+			Assert.Contains("CollectPresent_text: Collect", Search(game));
+			string revealed = OpenPresent(game);
+			Assert.Contains("ItemDescriptionText: A brown item (7).", revealed);
+			Assert.Contains("TotalItemAmountText: Items: 1/50", revealed);
+			Assert.Equal(1, Util.items_storage.Values.ElementAt(6));
+			Assert.Contains(6, Util.itemsToStore);
+			Assert.DoesNotContain("ItemDescriptionText", game.Do("frames 150\nshow"));
+			Assert.DoesNotContain("ItemDescriptionText", OpenPresent(game));
+			Assert.Equal(1, Util.items_storage.Values.ElementAt(6));
+		}
+	}
+
+	[Fact]
+	public void StashChimneyComesAtThePlacementAndItsPresentCompletesTheObjective() {
+		using (var game = FirstArea("currentObjective=3 coins=50", 5)) {
+			for (int i = 0; i < 5; i++) JumpToNext(game);
+			Assert.DoesNotContain("CHECK POINT!", game.Do("show"));
+			JumpToNext(game);
+			Assert.Contains("CheckPointText: CHECK POINT!", game.Do("show"));
+			Search(game);
+			string opened = OpenPresent(game);
+			Assert.Contains("ObjectiveText: (Totthill) Find the second stash.", opened);
+			Assert.Contains("TotalItemAmountText: Items: 1/50", opened);
+			Assert.Equal(4, Util.currentObjective);
+		}
+	}
+
+	[Fact]
+	public void ReachingTheOtherSideCompletesTheObjectiveAndStartsDeathMode() {
+		using (var game = FirstArea("currentObjective=5 coins=50", 5)) {
+			for (int i = 0; i < 6; i++) JumpToNext(game);
+			Assert.Contains("ObjectiveText: (Totthill) Reach the other side of town.", game.Do("show"));
+			JumpToNext(game);
+			string done = game.Do("show");
+			Assert.Contains("ObjectiveText: (Tottenham) Find the first stash.", done);
+			Assert.Contains("LivesText: 0", done);
+			Assert.True(Util.areaUnlocked);
+			Assert.EndsWith(" on", game.Do("where DeathModeIcon").Trim());
+		}
+	}
+
+	[Fact]
+	public void FallsTakeLivesRespawnOnTheCheckpointAndTheLastEndsTheRun() {
+		using (var game = FirstArea("currentObjective=3 coins=50", 5)) {
+			JumpToNext(game);
+			Search(game);
+			JumpToNext(game, 3);
+			Assert.Contains("LivesText: x2", game.Do("show"));
+			Assert.Equal(new[] { 0f, 0.5f }, Player(game));
+			JumpToNext(game, 3);
+			JumpToNext(game, 3);
+			Assert.Contains("LivesText: x0", game.Do("show"));
+			Assert.Equal("50", game.Saved("coins"));
+			JumpToNext(game, 3);
+			Assert.Contains("scene 6", game.Do("frames 60\nshow"));
+			Assert.Equal("55", game.Saved("coins"));
+		}
+	}
+}

@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Linq;
 
 /// <summary>The player's commands for the moves a level asks for.</summary>
 public static class Walkthrough {
@@ -48,6 +49,12 @@ public static class LevelPlay {
 		return best;
 	}
 
+	/// <summary>The chimney the sweep stands on.</summary>
+	public static float[] Current(Session game) {
+		float x = Player(game)[0];
+		return game.Lines("where Chimney(Clone)").Select(Position).OrderBy(c => System.Math.Abs(c[0] - x)).First();
+	}
+
 	/// <summary>Frames of holding that carry a 45-degree jump dx along, landing drop lower.</summary>
 	public static int Hold(float dx, float drop) {
 		int best = 0;
@@ -70,14 +77,14 @@ public static class LevelPlay {
 
 	/// <summary>Hovers the chimney the sweep stands on and clicks it.</summary>
 	public static string Search(Session game) {
-		float[] p = Player(game);
-		return game.Do(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}\nframes 1\nclick\nframes 1\nshow", p[0], p[1] - 1.5f));
+		float[] c = Current(game);
+		return game.Do(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}\nframes 1\nclick\nframes 1\nshow", c[0], c[1] - 1));
 	}
 
 	/// <summary>Hovers the present on the chimney the sweep stands on and clicks it.</summary>
 	public static string OpenPresent(Session game) {
-		float[] p = Player(game);
-		return game.Do(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}\nframes 1\nclick\nframes 60\nshow", p[0], p[1] + 1.5f));
+		float[] c = Current(game);
+		return game.Do(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}\nframes 1\nclick\nframes 60\nshow", c[0], c[1] + 1.5f));
 	}
 
 	/// <summary>A game saved with the prefs given, through the day screen and the map onto the first area.</summary>
