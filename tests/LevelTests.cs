@@ -104,3 +104,18 @@ public class LevelJobTests {
 		}
 	}
 }
+
+public class AimTests {
+	[Fact]
+	public void ArrowTurnsToThePointerWithinSixtyFiveDegreesOfUpright() {
+		using (var game = FirstArea("currentObjective=3", 5)) {
+			UnityEngine.Transform arrow = UnityEngine.GameObject.Find("Player(Clone)/ArrowContainer").transform;
+			game.Do("mouse -3 3.5\nframes 1");
+			Assert.Equal(45f, arrow.eulerAngles.z, 1);
+			game.Do("mouse 6 0.5\nframes 1");
+			Assert.Equal(295f, arrow.eulerAngles.z, 1);
+			game.Do("mouse -6 -2\nframes 1");
+			Assert.Equal(65f, arrow.eulerAngles.z, 1);
+		}
+	}
+}
