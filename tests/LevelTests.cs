@@ -11,6 +11,10 @@ public class LevelTests {
 			Assert.Contains("HighscoreText: Highscore: 1", start);
 			JumpToNext(game);
 			Assert.Contains("JumpsText: Jumps: 1", game.Do("show"));
+			float[] landing = Current(game), target = NextChimney(game);
+			game.Do("frames 100");
+			Assert.Equal((landing[0] + target[0]) / 2, UnityEngine.Camera.main.transform.position.x, 2);
+			Assert.Equal((target[0] - landing[0]) * 0.6f, UnityEngine.Camera.main.orthographicSize, 2);
 			Assert.Equal("1", game.Saved("jumpHighscore"));
 			JumpToNext(game);
 			string second = game.Do("show");
@@ -83,6 +87,21 @@ public class LevelJobTests {
 			Assert.Contains("LivesText: 0", done);
 			Assert.True(Util.areaUnlocked);
 			Assert.EndsWith(" on", game.Do("where DeathModeIcon").Trim());
+		}
+	}
+
+	[Fact]
+	public void PastTheAreasObjectivesTheRunIsInDeathModeAndWideGapsGetAWindyChimney() {
+		using (var game = FirstArea("currentObjective=9", 5)) {
+			Assert.Contains("LivesText: 0", game.Do("show"));
+			JumpToNext(game);
+			JumpToNext(game);
+			Assert.Empty(game.Lines("where WindyChimney(Clone)"));
+			JumpToNext(game);
+			float[] landing = Current(game), target = NextChimney(game);
+			Assert.True(target[0] - landing[0] > 7);
+			string windy = game.Lines("where WindyChimney(Clone)").Single();
+			Assert.StartsWith(string.Format(System.Globalization.CultureInfo.InvariantCulture, "WindyChimney(Clone) {0:F2}", (landing[0] + target[0]) / 2), windy);
 		}
 	}
 

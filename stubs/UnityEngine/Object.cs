@@ -180,8 +180,9 @@ namespace UnityEngine {
 
 		public void SendMessage(string methodName, object value) { Send(methodName, value, false); }
 
-		/// <summary>Engine events (pointer, triggers) reach only behaviours that have started.</summary>
+		/// <summary>A prefab gets no messages; engine events (pointer, triggers) reach only behaviours that have started.</summary>
 		internal void Send(string methodName, object value, bool startedOnly) {
+			if (!live) return;
 			foreach (Component c in components.ToArray()) {
 				if (c is MonoBehaviour mb && !c.destroyed && (mb.started || !startedOnly)) Engine.Call(c, methodName, value);
 			}
