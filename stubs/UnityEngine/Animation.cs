@@ -16,8 +16,6 @@ namespace UnityEngine {
 		AnimationClip _playing;
 		float _time;
 
-		public bool isPlaying { get { return _playing != null; } }
-
 		public bool Play() { return Start(clip ?? (clips.Count > 0 ? clips[0] : null)); }
 
 		public bool Play(string name) { return Start(clips.Find(c => c.name == name)); }

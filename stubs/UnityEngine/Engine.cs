@@ -20,8 +20,6 @@ namespace UnityEngine {
 		/// <summary>Builds the objects of the scene with the given build index.</summary>
 		public static Action<int> SceneBuilder;
 
-		public static int frameCount { get; private set; }
-
 		/// <summary>What GUI drew on the last frame: window titles, button and field texts.</summary>
 		public static IList<string> GuiLog { get { return guiLog; } }
 
@@ -36,7 +34,6 @@ namespace UnityEngine {
 			_queuedDown = _queuedUp = false;
 			_queuedKeys.Clear();
 			_hovered = null;
-			frameCount = 0;
 			Input.Reset();
 			Physics.Reset();
 			PlayerPrefs.Load();
@@ -81,8 +78,6 @@ namespace UnityEngine {
 
 		/// <summary>Runs one frame in the seven steps of the engine's loop.</summary>
 		public static void Frame() {
-			frameCount++;
-			Time.frame = frameCount;
 			// 1. input
 			Input.NextFrame(_queuedDown, _queuedUp, _queuedKeys);
 			_queuedDown = _queuedUp = false;

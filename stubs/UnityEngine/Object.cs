@@ -253,7 +253,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal Vector3 local;
 		internal Transform _parent;
 		internal List<Transform> children = new List<Transform>();
@@ -304,7 +304,5 @@ namespace UnityEngine {
 		}
 
 		public Transform FindChild(string path) { return Find(path); }
-
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 }

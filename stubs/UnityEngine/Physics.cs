@@ -50,7 +50,6 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public float distance { get; internal set; }
-		public Vector3 point { get; internal set; }
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider.transform; } }
 	}
@@ -169,7 +168,7 @@ namespace UnityEngine {
 				float d = Hit(ray, box.WorldBox);
 				if (d >= 0 && d < best) {
 					best = d;
-					hitInfo = new RaycastHit { distance = d, point = ray.origin + ray.direction * d, collider = box };
+					hitInfo = new RaycastHit { distance = d, collider = box };
 				}
 			}
 			return hitInfo.collider != null;

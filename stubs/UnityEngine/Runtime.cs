@@ -12,13 +12,13 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
-		static bool _held, _down, _up;
+		static bool _down, _up;
 		static readonly HashSet<KeyCode> _keys = new HashSet<KeyCode>();
 
 		public static Vector3 mousePosition { get; internal set; }
 
 		internal static void Reset() {
-			_held = _down = _up = false;
+			_down = _up = false;
 			_keys.Clear();
 			mousePosition = Vector3.zero;
 		}
@@ -26,22 +26,17 @@ namespace UnityEngine {
 		internal static void NextFrame(bool down, bool up, List<KeyCode> keys) {
 			_down = down;
 			_up = up;
-			if (down) _held = true;
-			if (up) _held = false;
 			_keys.Clear();
 			_keys.UnionWith(keys);
 		}
 
 		public static bool GetMouseButtonDown(int button) { return button == 0 && _down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && _up; }
-		public static bool GetMouseButton(int button) { return button == 0 && _held; }
 		public static bool GetKeyDown(KeyCode key) { return _keys.Contains(key); }
 	}
 
 	public static class Time {
-		internal static int frame;
 		public static float deltaTime { get { return 0.02f; } }
-		public static float time { get { return frame * 0.02f; } }
 	}
 
 	public static class Application {
