@@ -59,7 +59,6 @@ namespace UnityEngine {
 		internal override Component CloneComponent() {
 			var copy = (Animator)base.CloneComponent();
 			copy._bools = new Dictionary<string, bool>(_bools);
-			copy._pending = new List<KeyValuePair<float, string>>(_pending);
 			return copy;
 		}
 
@@ -115,12 +114,6 @@ namespace UnityEngine {
 		public void SetParticles(Particle[] particles, int size) {
 			_particles = new List<Particle>(particles);
 			if (_particles.Count > size) _particles.RemoveRange(size, _particles.Count - size);
-		}
-
-		internal override Component CloneComponent() {
-			var copy = (ParticleSystem)base.CloneComponent();
-			copy._particles = new List<Particle>(_particles);
-			return copy;
 		}
 
 		internal override void Tick() {

@@ -45,11 +45,11 @@ namespace UnityEngine {
 			for (Type t = comp.GetType(); t != null && t != typeof(Object); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					object value = f.GetValue(comp);
-					if (value == null || f.Name == "<gameObject>k__BackingField") continue;
+					if (value == null) continue;
 					if (value is Object o) {
 						if (map.TryGetValue(o, out object mapped)) f.SetValue(comp, mapped);
 					}
-					else if (value is Array array && !(value is string)) {
+					else if (value is Array array) {
 						Array fresh = (Array)array.Clone();
 						for (int i = 0; i < fresh.Length; i++) {
 							object item = fresh.GetValue(i);
@@ -88,8 +88,6 @@ namespace UnityEngine {
 			Attach(transform);
 			if (register) SetLive(true);
 		}
-
-		internal override bool IsDead { get { return destroyed; } }
 
 		void Attach(Component c) {
 			c.gameObject = this;
