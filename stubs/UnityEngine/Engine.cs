@@ -28,14 +28,11 @@ namespace UnityEngine {
 
 		/// <summary>Forgets every object and input, reads the saved prefs again and loads the scene.</summary>
 		public static void Start(int level) {
-			objects.Clear();
 			destroyQueue.Clear();
 			_pendingLevel = null;
 			_queuedDown = _queuedUp = false;
 			_queuedKeys.Clear();
-			_hovered = null;
 			Input.Reset();
-			Physics.Reset();
 			PlayerPrefs.Load();
 			LoadLevelNow(level);
 		}
