@@ -66,13 +66,11 @@ public class MapTests {
 		using (var game = MapWith("currentObjective=3 itemAmount_0=2")) {
 			string brown = game.Do("key A\nframes 1\nshow");
 			Assert.Contains("gui: Almanac", brown);
-			Assert.Equal(20, Count(brown, "gui: 0\n") + Count(brown, "gui: 2\n"));
+			Assert.Equal(20, Session.Count(brown, "gui: 0") + Session.Count(brown, "gui: 2"));
 			Assert.Contains("gui: 2\n", brown);
-			Assert.Equal(15, Count(game.Do("screen 60 62\nclick\nshow"), "gui: 0\n"));
-			Assert.Equal(5, Count(game.Do("screen 60 136\nclick\nshow"), "gui: 0\n"));
+			Assert.Equal(15, Session.Count(game.Do("screen 60 62\nclick\nshow"), "gui: 0"));
+			Assert.Equal(5, Session.Count(game.Do("screen 60 136\nclick\nshow"), "gui: 0"));
 			Assert.DoesNotContain("gui:", game.Do("key A\nframes 1\nshow"));
 		}
 	}
-
-	static int Count(string text, string part) { return (text.Length - text.Replace(part, "").Length) / part.Length; }
 }

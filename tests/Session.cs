@@ -45,6 +45,9 @@ public sealed class Session : IDisposable {
 		return output.ToString();
 	}
 
+	/// <summary>How many lines of the text are exactly the line given.</summary>
+	public static int Count(string text, string line) { return text.Split('\n').Count(l => l == line); }
+
 	public string[] Lines(string commands) { return Do(commands).Split('\n', StringSplitOptions.RemoveEmptyEntries); }
 
 	/// <summary>A saved value from playerprefs.txt, or null when absent.</summary>

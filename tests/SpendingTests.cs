@@ -3,8 +3,6 @@ using Xunit;
 using static Walkthrough;
 
 public class SpendingTests {
-	static int Count(string text, string part) { return text.Split('\n').Count(l => l == part); }
-
 	[Fact]
 	public void FirstVisitAfterTheTutorialPaysSellsAndRests() {
 		using (var game = new Session()) {
@@ -21,8 +19,8 @@ public class SpendingTests {
 			Assert.EndsWith(" on", game.Do("where AlmanacHighlight").Trim());
 			string items = game.Do("point ItemsButton\nframes 60\nwhere CameraContainer\nshow");
 			Assert.Contains("CameraContainer 18.00", items);
-			Assert.Equal(20, Count(items, "New Game Object: ") + Count(items, "New Game Object: 1"));
-			Assert.Equal(1, Count(items, "New Game Object: 1"));
+			Assert.Equal(20, Session.Count(items, "New Game Object: ") + Session.Count(items, "New Game Object: 1"));
+			Assert.Equal(1, Session.Count(items, "New Game Object: 1"));
 			Assert.Contains("BrownBadgeText: 1", items);
 			Assert.Contains("EventText: If you don't have enough cash", game.Do("frames 250\nshow"));
 			string window = game.Do("point almanacItem_0\nclick\nframes 1\nshow");
@@ -62,8 +60,8 @@ public class SpendingTests {
 			Assert.Contains("Cash: 51", game.Do("point FoodTick\nclick\nshow"));
 			Assert.Contains("Cash: 12", game.Do("point WarmthTick\nclick\nshow"));
 			string grey = game.Do("point ItemsButton\nframes 60\npoint GreyTab\nclick\nshow");
-			Assert.Equal(15, Count(grey, "New Game Object: ") + Count(grey, "New Game Object: 2"));
-			Assert.Equal(1, Count(grey, "New Game Object: 2"));
+			Assert.Equal(15, Session.Count(grey, "New Game Object: ") + Session.Count(grey, "New Game Object: 2"));
+			Assert.Equal(1, Session.Count(grey, "New Game Object: 2"));
 			Assert.Contains("scene 4", game.Do("point BillsButton\nframes 60\npoint RestButton\nframes 1\nclick\nframes 60\nshow"));
 			Assert.Equal("12", game.Saved("coins"));
 			Assert.Equal("2", game.Saved("rent"));

@@ -88,10 +88,7 @@ namespace UnityEngine {
 		}
 
 		/// <summary>Moves each body, pushes it out of solid boxes, then tells triggers.</summary>
-
-		internal static void Step() { StepBodies(); }
-
-		static void StepBodies() {
+		internal static void Step() {
 			List<BoxCollider> boxes = All<BoxCollider>();
 			var touching = new HashSet<(Collider, Collider)>();
 			foreach (Rigidbody body in All<Rigidbody>()) {
