@@ -127,8 +127,8 @@ public class BillScript : MonoBehaviour {
                     // Stores the day just survived, because currentDay was already advanced.
                     Util.survivalHighscore = Util.currentDay - 1;
                     LocalData.saveLocalData("survivalHighscore", Util.survivalHighscore);
-                    AlmanacManager.saveAlmanacData();
                 }
+                AlmanacManager.saveAlmanacData();
                 GameObject.Find("ScreenFader").GetComponent<FaderScript>().EndScene(4);
             }            
         }

@@ -49,7 +49,7 @@ public class SpendingTests {
 
 	[Fact]
 	public void BillsTickOnlyWhenCoveredUntickAndRestTakesFromUnpaidNeeds() {
-		using (var game = SpendingWith("currentDay=3 coins=100 rent=3 food=3 warmth=2 itemAmount_20=2")) {
+		using (var game = SpendingWith("currentDay=3 coins=100 rent=3 food=3 warmth=2 itemAmount_20=2 survivalHighscore=10")) {
 			string bills = game.Do("show");
 			Assert.Contains("RentCost: 89", bills);
 			Assert.Contains("FoodCost: 49", bills);
@@ -62,13 +62,15 @@ public class SpendingTests {
 			string grey = game.Do("point ItemsButton\nframes 60\npoint GreyTab\nclick\nshow");
 			Assert.Equal(15, Session.Count(grey, "New Game Object: ") + Session.Count(grey, "New Game Object: 2"));
 			Assert.Equal(1, Session.Count(grey, "New Game Object: 2"));
+			Assert.Contains("New Game Object: 1", game.Do("point almanacItem_20\nclick\nframes 1\nscreen 400 310\nclick\nshow"));
 			Assert.Contains("scene 4", game.Do("point BillsButton\nframes 60\npoint RestButton\nframes 1\nclick\nframes 60\nshow"));
-			Assert.Equal("12", game.Saved("coins"));
+			Assert.Equal("32", game.Saved("coins"));
 			Assert.Equal("2", game.Saved("rent"));
 			Assert.Equal("3", game.Saved("food"));
 			Assert.Equal("2", game.Saved("warmth"));
 			Assert.Equal("4", game.Saved("currentDay"));
-			Assert.Equal("3", game.Saved("survivalHighscore"));
+			Assert.Equal("10", game.Saved("survivalHighscore"));
+			Assert.Equal("1", game.Saved("itemAmount_20"));
 		}
 	}
 
