@@ -50,8 +50,12 @@ public class TutorialTests {
 			string shown = game.Do("show");
 			Assert.Contains("CoinsText: 130", shown);
 			Assert.Contains("ChimneyHoverText: Chimney cleaned (3/5)", shown);
-			game.Do(Jump(15) + "\n" + Clean(20) + "\nshow");
+			game.Do(Jump(15));
+			Assert.InRange(PlayerX(game), 19.5f, 21f);
+			game.Do(Clean(20));
 			Assert.Equal(130, Util.coins);
+			game.Do(string.Join("\n", Jump(20.5f, 32), Clean(25), ClickThroughNote, ClickThroughNote, OpenLastPresent));
+			Assert.Contains("scene 6", game.Do("show"));
 		}
 	}
 

@@ -244,8 +244,15 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		internal bool started;
 
+		/// <summary>As the engine serializes: a project script's public fields are copied, its other fields start fresh.</summary>
 		internal override Component CloneComponent() {
-			var copy = (MonoBehaviour)base.CloneComponent();
+			var copy = (MonoBehaviour)Activator.CreateInstance(GetType(), true);
+			for (Type t = GetType(); t != typeof(Object); t = t.BaseType) {
+				bool script = t.Assembly.GetName().Name == "Assembly-CSharp";
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					if (f.IsPublic || !script) f.SetValue(copy, f.GetValue(this));
+				}
+			}
 			copy.started = false;
 			return copy;
 		}
