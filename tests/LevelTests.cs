@@ -3,10 +3,15 @@ using Xunit;
 using static LevelPlay;
 
 public class LevelTests {
+	static UnityEngine.Vector3 OnScreen(string name) {
+		return UnityEngine.Camera.main.WorldToScreenPoint(UnityEngine.GameObject.Find(name).transform.position);
+	}
+
 	[Fact]
 	public void LandingsCountJumpsAndABeatenHighscoreIsSavedAtOnce() {
 		using (var game = FirstArea("currentObjective=3 coins=50 jumpHighscore=1", 5)) {
 			string start = game.Do("show");
+			UnityEngine.Vector3 button = OnScreen("ObjectiveShelfButton");
 			Assert.Contains("JumpsText: Jumps: 0", start);
 			Assert.Contains("HighscoreText: Highscore: 1", start);
 			JumpToNext(game);
@@ -15,6 +20,10 @@ public class LevelTests {
 			game.Do("frames 100");
 			Assert.Equal((landing[0] + target[0]) / 2, UnityEngine.Camera.main.transform.position.x, 2);
 			Assert.Equal((target[0] - landing[0]) * 0.6f, UnityEngine.Camera.main.orthographicSize, 2);
+			Assert.True((OnScreen("ObjectiveShelfButton") - button).magnitude < 1);
+			Assert.InRange(OnScreen("Sky0").x, 0, 800);
+			float width = UnityEngine.GameObject.Find("MidForeGround").GetComponent<UnityEngine.SpriteRenderer>().bounds.size.x;
+			Assert.Equal(width, System.Math.Abs(OnScreen("MidForeGround_2").x - OnScreen("MidForeGround").x) * UnityEngine.Camera.main.orthographicSize / 300, 2);
 			Assert.Equal("1", game.Saved("jumpHighscore"));
 			JumpToNext(game);
 			string second = game.Do("show");
@@ -102,6 +111,9 @@ public class LevelJobTests {
 			Assert.True(target[0] - landing[0] > 7);
 			string windy = game.Lines("where WindyChimney(Clone)").Single();
 			Assert.StartsWith(string.Format(System.Globalization.CultureInfo.InvariantCulture, "WindyChimney(Clone) {0:F2}", (landing[0] + target[0]) / 2), windy);
+			JumpToNext(game, 3, 0);
+			for (int i = 0; i < 100 && Player(game)[0] < (landing[0] + target[0]) / 2 + 0.5f; i++) game.Do("frames 1");
+			Assert.Contains("JumpsText: Jumps: 3", game.Do("show"));
 		}
 	}
 

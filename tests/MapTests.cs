@@ -46,17 +46,17 @@ public class MapTests {
 	[Fact]
 	public void ShelfSlidesOutOnItsButtonAndBackLater() {
 		using (var game = MapWith("currentObjective=3")) {
-			Assert.Contains("ObjectiveButtonSkinHover -3.30 2.50 -2.00 on", game.Do("point ObjectiveShelfButton\nframes 1\nwhere ObjectiveButtonSkinHover"));
-			Assert.Contains("ObjectiveShelfPanel -1.30 1.60", game.Do("click\nframes 20\nwhere ObjectiveShelfPanel"));
-			Assert.Contains("ObjectiveShelfPanel -3.30 1.60", game.Do("frames 250\nwhere ObjectiveShelfPanel"));
-			Assert.Contains("ObjectiveButtonSkinHover -3.30 2.50 -2.00 off", game.Do("mouse 0 3\nframes 1\nwhere ObjectiveButtonSkinHover"));
+			Assert.Contains("ObjectiveButtonSkinHover -5.50 4.17 -3.33 on", game.Do("point ObjectiveShelfButton\nframes 1\nwhere ObjectiveButtonSkinHover"));
+			Assert.Contains("ObjectiveShelfPanel -2.17 2.67", game.Do("click\nframes 25\nwhere ObjectiveShelfPanel"));
+			Assert.Contains("ObjectiveShelfPanel -5.50 2.67", game.Do("frames 250\nwhere ObjectiveShelfPanel"));
+			Assert.Contains("ObjectiveButtonSkinHover -5.50 4.17 -3.33 off", game.Do("mouse 0 3\nframes 1\nwhere ObjectiveButtonSkinHover"));
 		}
 	}
 
 	[Fact]
 	public void MainMenuButtonFadesToTheSpendingScreen() {
 		using (var game = MapWith("currentObjective=3")) {
-			Assert.Contains("MainMenuSkinHover 3.30 2.50 -2.00 on", game.Do("point MainMenuButton\nframes 1\nwhere MainMenuSkinHover"));
+			Assert.Contains("MainMenuSkinHover 5.50 4.17 -3.33 on", game.Do("point MainMenuButton\nframes 1\nwhere MainMenuSkinHover"));
 			Assert.Contains("scene 6", game.Do("click\nframes 60\nshow"));
 		}
 	}

@@ -68,11 +68,11 @@ public static class LevelPlay {
 		return best;
 	}
 
-	/// <summary>Jumps onto the next chimney, or short of it by the distance given.</summary>
-	public static void JumpToNext(Session game, float shortBy = 0) {
+	/// <summary>Jumps onto the next chimney, or short of it by the distance given, and runs the frames given after the release.</summary>
+	public static void JumpToNext(Session game, float shortBy = 0, int after = 150) {
 		float[] from = Player(game), to = NextChimney(game);
-		game.Do(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}\nframes 1\ndown\nframes {2}\nup\nframes 150",
-			from[0] + 3, from[1] + 3, Hold(to[0] - from[0] - shortBy, from[1] - 0.5f - to[1])));
+		game.Do(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}\nframes 1\ndown\nframes {2}\nup\nframes {3}",
+			from[0] + 3, from[1] + 3, Hold(to[0] - from[0] - shortBy, from[1] - 0.5f - to[1]), after));
 	}
 
 	/// <summary>Hovers the chimney the sweep stands on and clicks it.</summary>

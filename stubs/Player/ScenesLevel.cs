@@ -84,13 +84,13 @@ public static partial class Scenes {
 		main.backgroundReference = parts.background;
 		main.coinsTextReference = parts.coins;
 		main.coinParticlesReference = parts.coinParticles;
-		main.numberOfJumpsTextReference = TextObj("JumpsText", parts.container, string.Empty, 3.3f, -2.2f, -2);
-		main.highScoreTextReference = TextObj("HighscoreText", parts.container, string.Empty, 3.3f, -2.6f, -2);
+		main.numberOfJumpsTextReference = TextObj("JumpsText", parts.view, string.Empty, 3.3f, -2.2f, -2);
+		main.highScoreTextReference = TextObj("HighscoreText", parts.view, string.Empty, 3.3f, -2.6f, -2);
 		main.chimneySearchSound = Sound("ChimneySearchSound", main.gameObject);
 		main.openPresentSound = Sound("OpenPresentSound", main.gameObject);
-		main.livesText = TextObj("LivesText", parts.container, "x3", 3.3f, 1.8f, -2);
-		main.livesRemainingIcon = new[] { SpriteObj("LivesIcon", parts.container, true, 2.8f, 1.8f, -2), SpriteObj("DeathModeIcon", parts.container, false, 2.8f, 1.8f, -2) };
-		GameObject popup = Obj("MoneyPopup", Obj("CoinsContainer", parts.container, -3.3f, -2.6f, -2), 0.8f, 0);
+		main.livesText = TextObj("LivesText", parts.view, "x3", 3.3f, 1.8f, -2);
+		main.livesRemainingIcon = new[] { SpriteObj("LivesIcon", parts.view, true, 2.8f, 1.8f, -2), SpriteObj("DeathModeIcon", parts.view, false, 2.8f, 1.8f, -2) };
+		GameObject popup = Obj("MoneyPopup", Obj("CoinsContainer", parts.view, -3.3f, -2.6f, -2), 0.8f, 0);
 		popup.AddComponent<TextMesh>().color = new Color(1, 1, 1, 0);
 		Anim(popup, Clip("MoneyPopup", 1f, "0", "popupAnimBegin", "1", "popupAnimComplete"));
 		popup.AddComponent<beginMoneyPopupAnimation>();

@@ -11,20 +11,25 @@ public static partial class Scenes {
 	}
 
 	class LevelParts {
-		public GameObject container, background, coinParticles;
+		public GameObject container, view, background, coinParticles;
 		public TextMesh coins;
 	}
 
-	/// <summary>The camera container (camera, side panel, texts, fader), background and coin particles.</summary>
+	/// <summary>The camera container (camera, side panel, texts, fader, background) and the coin
+	/// particles. The container's scale is the zoom and starts at the camera's size, 3; what it
+	/// carries is laid out for that size on a child scaled 1/3, so it is placed for a scale of 1.</summary>
 	static LevelParts LevelCommon() {
 		var parts = new LevelParts();
 		parts.container = Obj("CameraContainer");
-		Camera cam = MainCamera(parts.container, 3f);
-		Fader(parts.container);
-		EventTexts(parts.container);
-		parts.coins = SidePanel(parts.container, cam);
+		parts.container.transform.localScale = new Vector3(3, 3, 3);
+		parts.view = Obj("View", parts.container);
+		parts.view.transform.localScale = new Vector3(1 / 3f, 1 / 3f, 1 / 3f);
+		Camera cam = MainCamera(parts.view, 3f);
+		Fader(parts.view);
+		EventTexts(parts.view);
+		parts.coins = SidePanel(parts.view, cam);
 
-		GameObject bg = Obj("Background", null, 0, 0, 5);
+		GameObject bg = Obj("Background", parts.view, 0, 0, 5);
 		Background background = bg.AddComponent<Background>();
 		background.background = SpriteRow("Sky", bg, 2, false);
 		background.far_background_buildings = SpriteRow("FarBuildings", bg, 2, false);
@@ -32,7 +37,7 @@ public static partial class Scenes {
 		background.back_fog = SpriteRow("BackFog", bg, 2, false);
 		background.front_fog = SpriteRow("FrontFog", bg, 2, false);
 		background.staticBackground = Obj("StaticBackground", bg);
-		background.backgroundStart = Obj("BackgroundStart", bg, -10, 0);
+		background.backgroundStart = Obj("BackgroundStart", bg, -12, 0);
 		string[] layers = { "FarMidGround", "MidMidGround", "NearMidGround", "FarForeGround", "MidForeGround", "NearForeGround" };
 		var elements = new GameObject[6][];
 		for (int i = 0; i < 6; i++) {
@@ -112,7 +117,7 @@ public static partial class Scenes {
 	static GameObject WindyChimneyPrefab() {
 		GameObject windy = new GameObject("WindyChimney");
 		SpriteOn(windy);
-		Box(windy, 1, 6, 4, 0, 0, 1, true);
+		Box(windy, 1, 6, 1, 0, 0, 0, true);
 		Engine.MakePrefab(windy);
 		return windy;
 	}

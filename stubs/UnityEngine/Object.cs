@@ -265,10 +265,19 @@ namespace UnityEngine {
 		Vector3 _scale = new Vector3(1, 1, 1);
 		Vector3 _euler;
 
+		/// <summary>World position: the parent's position plus its world scale times localPosition.</summary>
 		public Vector3 position {
-			get { return _parent != null ? _parent.position + local : local; }
-			set { local = _parent != null ? value - _parent.position : value; }
+			get { return _parent != null ? _parent.position + Scaled(_parent.WorldScale, local) : local; }
+			set {
+				if (_parent == null) { local = value; return; }
+				Vector3 d = value - _parent.position, s = _parent.WorldScale;
+				local = new Vector3(d.x / s.x, d.y / s.y, d.z / s.z);
+			}
 		}
+
+		internal Vector3 WorldScale { get { return _parent != null ? Scaled(_parent.WorldScale, _scale) : _scale; } }
+
+		internal static Vector3 Scaled(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
 		public Vector3 localPosition { get { return local; } set { local = value; } }
 

@@ -19,8 +19,8 @@ namespace UnityEngine {
 
 		internal override Bounds WorldBox {
 			get {
-				Vector3 s = transform.localScale;
-				return new Bounds(transform.position + center, new Vector3(size.x * s.x, size.y * s.y, size.z * s.z));
+				Vector3 s = transform.WorldScale;
+				return new Bounds(transform.position + Transform.Scaled(center, s), Transform.Scaled(size, s));
 			}
 		}
 	}
@@ -31,7 +31,7 @@ namespace UnityEngine {
 
 		internal override Bounds WorldBox {
 			get {
-				Vector3 s = transform.localScale;
+				Vector3 s = transform.WorldScale;
 				return new Bounds(transform.position, new Vector3(size.x * s.x, size.y * s.y, 0));
 			}
 		}

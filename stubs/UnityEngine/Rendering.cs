@@ -21,7 +21,7 @@ namespace UnityEngine {
 
 		public override Bounds bounds {
 			get {
-				Vector3 s = transform.localScale;
+				Vector3 s = transform.WorldScale;
 				Vector3 size = sprite != null ? sprite.bounds.size : Vector3.zero;
 				return new Bounds(transform.position, new Vector3(size.x * s.x, size.y * s.y, 0));
 			}
