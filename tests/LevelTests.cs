@@ -22,8 +22,9 @@ public class LevelTests {
 			Assert.Equal((target[0] - landing[0]) * 0.6f, UnityEngine.Camera.main.orthographicSize, 2);
 			Assert.True((OnScreen("ObjectiveShelfButton") - button).magnitude < 1);
 			Assert.InRange(OnScreen("Sky0").x, 0, 800);
-			float width = UnityEngine.GameObject.Find("MidForeGround").GetComponent<UnityEngine.SpriteRenderer>().bounds.size.x;
-			Assert.Equal(width, System.Math.Abs(OnScreen("MidForeGround_2").x - OnScreen("MidForeGround").x) * UnityEngine.Camera.main.orthographicSize / 300, 2);
+			UnityEngine.GameObject mid = UnityEngine.GameObject.Find("MidForeGround");
+			float apart = UnityEngine.GameObject.Find("MidForeGround_2").transform.position.x - mid.transform.position.x;
+			Assert.Equal(mid.GetComponent<UnityEngine.SpriteRenderer>().bounds.size.x, System.Math.Abs(apart), 2);
 			Assert.Equal("1", game.Saved("jumpHighscore"));
 			JumpToNext(game);
 			string second = game.Do("show");
@@ -108,11 +109,12 @@ public class LevelJobTests {
 			Assert.Empty(game.Lines("where WindyChimney(Clone)"));
 			JumpToNext(game);
 			float[] landing = Current(game), target = NextChimney(game);
+			float windyX = (landing[0] + target[0]) / 2;
 			Assert.True(target[0] - landing[0] > 7);
 			string windy = game.Lines("where WindyChimney(Clone)").Single();
-			Assert.StartsWith(string.Format(System.Globalization.CultureInfo.InvariantCulture, "WindyChimney(Clone) {0:F2}", (landing[0] + target[0]) / 2), windy);
+			Assert.StartsWith(string.Format(System.Globalization.CultureInfo.InvariantCulture, "WindyChimney(Clone) {0:F2}", windyX), windy);
 			JumpToNext(game, 3, 0);
-			for (int i = 0; i < 100 && Player(game)[0] < (landing[0] + target[0]) / 2 + 0.5f; i++) game.Do("frames 1");
+			for (int i = 0; i < 100 && Player(game)[0] < windyX + 0.5f; i++) game.Do("frames 1");
 			Assert.Contains("JumpsText: Jumps: 3", game.Do("show"));
 		}
 	}

@@ -4,8 +4,8 @@ using UnityEngine;
 
 public static partial class Scenes {
 
-	/// <summary>The side panel, laid out for a camera size of 3 and placed on the camera's container
-	/// so that it stays in view; the map scales its parent to its camera size, 5.</summary>
+	/// <summary>The side panel, laid out for a camera of LayoutSize and placed on the camera's
+	/// container so that it stays in view; the map scales its parent to its own camera's size.</summary>
 	static TextMesh SidePanel(GameObject parent, Camera cam) {
 		SideUIScript side = Obj("SideUI", parent, -3.3f, 0, -2).AddComponent<SideUIScript>();
 		side.sideUIBackgrounds = SpriteRow("SideUIBackground", side.gameObject, 3, false);
@@ -64,8 +64,6 @@ public static partial class Scenes {
 		AlmanacRenderer almanac = Obj("Almanac").AddComponent<AlmanacRenderer>();
 		almanac.almanacButton = KeyCode.A;
 		almanac.background = new Texture2D(4, 4);
-		GameObject sidePanel = Obj("SidePanel");
-		sidePanel.transform.localScale = new Vector3(5 / 3f, 5 / 3f, 5 / 3f);
-		SidePanel(sidePanel, cam);
+		SidePanel(Scaled(Obj("SidePanel"), cam.orthographicSize / LayoutSize), cam);
 	}
 }

@@ -15,16 +15,22 @@ public static partial class Scenes {
 		public TextMesh coins;
 	}
 
+	/// <summary>The camera size that the side panel and the level's texts and background are laid out for.</summary>
+	const float LayoutSize = 3f;
+
+	static GameObject Scaled(GameObject go, float scale) {
+		go.transform.localScale = new Vector3(scale, scale, scale);
+		return go;
+	}
+
 	/// <summary>The camera container (camera, side panel, texts, fader, background) and the coin
-	/// particles. The container's scale is the zoom and starts at the camera's size, 3; what it
-	/// carries is laid out for that size on a child scaled 1/3, so it is placed for a scale of 1.</summary>
+	/// particles. The container's scale is the zoom and starts at the camera's size; what it carries
+	/// is laid out for that size on a child scaled back by it, so it is placed for a scale of 1.</summary>
 	static LevelParts LevelCommon() {
 		var parts = new LevelParts();
-		parts.container = Obj("CameraContainer");
-		parts.container.transform.localScale = new Vector3(3, 3, 3);
-		parts.view = Obj("View", parts.container);
-		parts.view.transform.localScale = new Vector3(1 / 3f, 1 / 3f, 1 / 3f);
-		Camera cam = MainCamera(parts.view, 3f);
+		parts.container = Scaled(Obj("CameraContainer"), LayoutSize);
+		parts.view = Scaled(Obj("View", parts.container), 1 / LayoutSize);
+		Camera cam = MainCamera(parts.view, LayoutSize);
 		Fader(parts.view);
 		EventTexts(parts.view);
 		parts.coins = SidePanel(parts.view, cam);
