@@ -49,8 +49,11 @@ public static class AlmanacManager{
 
                 itemsToRemove.Add(index);
 
-                // noOfItems drops on every removal, even when the item's count stays above zero.
-                noOfItems--;
+                // entry holds the count from before the decrement, so noOfItems only drops when an
+                // item goes from one to zero.
+                if (entry.Value == 1) {
+                    noOfItems--;
+                }
 
                 break;
             }

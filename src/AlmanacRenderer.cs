@@ -88,8 +88,8 @@ public class AlmanacRenderer : MonoBehaviour {
 
 			GUILayout.TextField(Util.items_storage.Values.ElementAt(i).ToString());
 
-			// Starts a new row after every five icons.
-			if(_count % 5 == 0){
+			// Starts a new row after every five icons, unless that icon was the last.
+			if(_count % 5 == 0 && i < _maxCount - 1){
 				_endedIconRow = true;
 				GUILayout.EndHorizontal();
 				GUILayout.BeginHorizontal();
@@ -97,8 +97,7 @@ public class AlmanacRenderer : MonoBehaviour {
 			
 		}
 
-		// If the last icon ended a row, the row opened after it has no items, and its
-		// EndHorizontal is skipped here.
+		// The last row is still open here, as no new row is started after the last icon.
 		if(!_endedIconRow){ GUILayout.EndHorizontal(); }
 		
 

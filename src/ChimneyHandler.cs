@@ -622,9 +622,8 @@ public class ChimneyHandler : MonoBehaviour
     {
         //To let the animation know where to spawn, we need to upate the objects position in sync with the player clone.
         _present = transform.Find("PresentContainer/Present/PresentAnimation").gameObject;
-        // The present is moved to the fixed world position (0, 4, -1), whichever chimney plays the
-        // animation.
-        _present.transform.position = new Vector3(0, 4, -1);
+        // The present is placed at (0, 4, -1) from the chimney that plays the animation.
+        _present.transform.position = transform.position + new Vector3(0, 4, -1);
         _present.GetComponent<Animation>().animation.Play("PresentClickAnim");
     }
 

@@ -168,6 +168,9 @@ public class GameMain : MonoBehaviour {
 		_landingPlatform = Instantiate(chimney) as GameObject;
 		_targetPlatform = Instantiate(chimney) as GameObject;
 		
+		foreach (GameObject g in _windyChimneys) {
+			Destroy(g);
+		}
 		_windyChimneys = new List<GameObject>();
 		
 		initLevelLayout();
@@ -587,11 +590,11 @@ public class GameMain : MonoBehaviour {
 		GameObject cont = _landingPlatform.transform.Find("PresentContainer").gameObject;
 		
 		if (newScale > 5f) {
-			// Each call multiplies the present container's scale further rather than setting it to
-			// a fixed value.
-			cont.transform.localScale *= 2.0f;
+			// Scaled from the prefab's present container, so a second call on the same chimney
+			// sets the same scale.
+			cont.transform.localScale = _presentToScaleReference.transform.localScale * 2.0f;
 		} else if (newScale <= 5f && newScale > 4f) {
-			cont.transform.localScale *= 1.5f;
+			cont.transform.localScale = _presentToScaleReference.transform.localScale * 1.5f;
 		}
 	}
 	
@@ -665,10 +668,12 @@ public class GameMain : MonoBehaviour {
 			_livesRemaining--;
 			// _deathValuesUpdate makes sure coins are settled and the end scene is started only
 			// once, even though the fall check runs every frame.
-			if (_livesRemaining < 0 && _deathValuesUpdate) {
-				_deathValuesUpdate = false;
-				CoinManager.updateCoinAmount();
-				GameObject.Find("ScreenFader").GetComponent<FaderScript>().EndScene(6);
+			if (_livesRemaining < 0) {
+				if (_deathValuesUpdate) {
+					_deathValuesUpdate = false;
+					CoinManager.updateCoinAmount();
+					GameObject.Find("ScreenFader").GetComponent<FaderScript>().EndScene(6);
+				}
 			} else {
 				if (_deathValuesUpdate) {
 					livesText.text = "x" + _livesRemaining.ToString();
@@ -762,9 +767,9 @@ public class GameMain : MonoBehaviour {
 			_landingPlatformReference.searched = true;
 			_landingPlatformReference.displayPresent = true;
 			
-			// Only chimneys before the end of the saved list have entries to update. Chimneys at
-			// the end are saved when they are passed or on death.
-			if (_currentChimneyIndex < _savedChimneys.Count - 1) {
+			// Only chimneys already in the saved list have entries to update. Later chimneys are
+			// saved when they are passed or on death.
+			if (_currentChimneyIndex < _savedChimneys.Count) {
 				updateSavedPlatform(_landingPlatformReference.order);
 			}
 
@@ -821,7 +826,7 @@ public class GameMain : MonoBehaviour {
 					_landingPlatformReference.disabled = true;
 					PresentHover.present_hovering = false;
 			
-					if (_currentChimneyIndex < _savedChimneys.Count - 1) {
+					if (_currentChimneyIndex < _savedChimneys.Count) {
 						updateSavedPlatform(_landingPlatformReference.order);
 					}
 				} // Mouse up

@@ -31,7 +31,7 @@ public class MainMenuButtonScript : MonoBehaviour {
 		}
 		skin[1].GetComponent<SpriteRenderer>().enabled = true;
 		skin[0].GetComponent<SpriteRenderer>().enabled = false;
-		AudioSource.PlayClipAtPoint(UIClickSound.clip, 
+		AudioSource.PlayClipAtPoint(UIHoverSound.clip, 
             new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z + 3f ));
 	}
 	
@@ -53,7 +53,7 @@ public class MainMenuButtonScript : MonoBehaviour {
 			if (Physics.Raycast(rayRef, out hitinf)) {
 				// Matches by name, so any object sharing this name also triggers the fade.
 				if(hitinf.transform.name.Equals(gameObject.transform.name)) {
-					AudioSource.PlayClipAtPoint(UIHoverSound.clip, 
+					AudioSource.PlayClipAtPoint(UIClickSound.clip, 
                         new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z + 3f ));
 					GameObject.Find("ScreenFader").GetComponent<FaderScript>().EndScene(6);
 				}

@@ -85,8 +85,9 @@ public class NoteScript : MonoBehaviour {
 
         _textNoteMesh.text = string.Empty;
 
-        // Undoes the lock taken when the player setter ran.
+        // Undoes the locks taken when the player setter ran.
         Util.masterControlsDisabled = false;
+        _player.GetComponent<PlayerControls>().disableControls = false;
     }
 
     private void clickToContinueFadeIn()

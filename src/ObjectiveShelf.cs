@@ -140,6 +140,7 @@ public class ObjectiveShelf : MonoBehaviour {
 
         getBonusObjectiveText();
         // Each update slides the shelf out to show the new objective.
+        _shelfOut = false;
         slideShelf();
     }
 }

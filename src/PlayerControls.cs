@@ -175,7 +175,7 @@ public class PlayerControls : MonoBehaviour {
 	}
 
 	void OnTriggerStay(Collider other){
-		if (other != gameObject.collider || other.transform.name != "WindyChimney(Clone)") {
+		if (other != gameObject.collider && other.transform.name != "WindyChimney(Clone)") {
 			_canJump = true;
 		}
 	}

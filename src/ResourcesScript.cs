@@ -325,7 +325,7 @@ public class ResourcesScript : MonoBehaviour {
             {
                 _navigation = false;
             }
-            else
+            else if (!_sellItemRendererScriptReference.render)
             {
                 _navigation = true;
             }

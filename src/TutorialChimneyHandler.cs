@@ -221,9 +221,8 @@ public class TutorialChimneyHandler : MonoBehaviour {
 		//repostion the present to fit the chimney correctly
 		_present = transform.Find("Present/PresentAnimation").gameObject;
 		
-		// This sets the world position, so the present moves to (0, 4, -1) wherever the chimney
-		// is.
-		_present.transform.position = new Vector3(0.0f, 4.0f, -1.0f);
+		// The present is placed at (0, 4, -1) from its own chimney.
+		_present.transform.position = transform.position + new Vector3(0.0f, 4.0f, -1.0f);
 		
 		//play the present animation
 		_present.GetComponent<Animation>().animation.Play("PresentClickAnim");
