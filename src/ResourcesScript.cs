@@ -313,8 +313,8 @@ public class ResourcesScript : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        // The event's current message drives the navigation lock and the pulsing highlight on
-        // every frame.
+        // The event's current message drives the navigation lock (an open sell window keeps it)
+        // and the pulsing highlight on every frame.
         if (_openingEvent != null)
         {
             if (!_openingEvent.eventComplete)

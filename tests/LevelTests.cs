@@ -61,6 +61,8 @@ public class LevelJobTests {
 			JumpToNext(game);
 			Assert.Contains("CollectPresent_text: Collect", Search(game));
 			string revealed = OpenPresent(game);
+			float[] chimney = Current(game);
+			Assert.Contains(string.Format(System.Globalization.CultureInfo.InvariantCulture, "PresentAnimation {0:F2} {1:F2} -1.00", chimney[0], chimney[1] + 4), game.Do("where PresentAnimation"));
 			Assert.Contains("ItemDescriptionText: A brown item (7).", revealed);
 			Assert.Contains("TotalItemAmountText: Items: 1/50", revealed);
 			Assert.Equal(1, Util.items_storage.Values.ElementAt(6));
@@ -116,6 +118,9 @@ public class LevelJobTests {
 			JumpToNext(game, 3, 0);
 			for (int i = 0; i < 100 && Player(game)[0] < windyX + 0.5f; i++) game.Do("frames 1");
 			Assert.Contains("JumpsText: Jumps: 3", game.Do("show"));
+			UnityEngine.Vector3 flying = UnityEngine.GameObject.Find("Player(Clone)").rigidbody.velocity;
+			game.Do("down\nframes 1\nup\nframes 2");
+			Assert.Equal(flying.x, UnityEngine.GameObject.Find("Player(Clone)").rigidbody.velocity.x, 3);
 		}
 	}
 
@@ -131,9 +136,24 @@ public class LevelJobTests {
 			JumpToNext(game, 3);
 			Assert.Contains("LivesText: x0", game.Do("show"));
 			Assert.Equal("50", game.Saved("coins"));
-			JumpToNext(game, 3);
+			JumpToNext(game, 3, 120);
+			Assert.True(Player(game)[1] < -10);
 			Assert.Contains("scene 6", game.Do("frames 60\nshow"));
 			Assert.Equal("55", game.Saved("coins"));
+		}
+	}
+}
+
+public class RespawnTests {
+	[Fact]
+	public void ARespawnLeavesNoWindyChimneyOfTheLostLayout() {
+		using (var game = new Session("firstTime=1 currentObjective=7")) {
+			game.Do("seed 7\nframes 400\npoint MapArea1\nclick\nframes 120");
+			JumpToNext(game);
+			Assert.Single(game.Lines("where WindyChimney(Clone)"));
+			JumpToNext(game, 3);
+			Assert.Contains("LivesText: x2", game.Do("show"));
+			Assert.Empty(game.Lines("where WindyChimney(Clone)"));
 		}
 	}
 }

@@ -63,6 +63,7 @@ public class SpendingTests {
 			Assert.Equal(15, Session.Count(grey, "New Game Object: ") + Session.Count(grey, "New Game Object: 2"));
 			Assert.Equal(1, Session.Count(grey, "New Game Object: 2"));
 			Assert.Contains("New Game Object: 1", game.Do("point almanacItem_20\nclick\nframes 1\nscreen 400 310\nclick\nshow"));
+			Assert.Equal(1, AlmanacManager.noOfItems);
 			Assert.Contains("scene 4", game.Do("point BillsButton\nframes 60\npoint RestButton\nframes 1\nclick\nframes 60\nshow"));
 			Assert.Equal("32", game.Saved("coins"));
 			Assert.Equal("2", game.Saved("rent"));
