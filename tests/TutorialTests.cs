@@ -65,7 +65,7 @@ public class TutorialTests {
 			game.Do(ToTutorial + "\n" + TutorialToLastChimney());
 			Assert.Contains("ObjectiveText: Steal the present.", game.Do("show"));
 			Assert.Equal(0, Util.items_storage.Values.First());
-			Assert.Contains("PresentAnimation 25.00 4.00 -1.00", game.Do("mouse 25 1.5\nframes 2\nclick\nwhere PresentAnimation"));
+			Assert.Contains("PresentAnimation 25.00 4.00 -1.00", game.Do(ClickLastPresent + "\nwhere PresentAnimation"));
 			Assert.Contains("scene 6", game.Do("frames 300\nshow"));
 			Assert.Equal(1, Util.items_storage.Values.First());
 			Assert.Equal(135, Util.coins);

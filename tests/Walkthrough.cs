@@ -25,8 +25,11 @@ public static class Walkthrough {
 			ClickThroughNote, ClickThroughNote);
 	}
 
+	/// <summary>Clicks the last chimney's present.</summary>
+	public const string ClickLastPresent = "mouse 25 1.5\nframes 2\nclick";
+
 	/// <summary>Opens the last chimney's present and waits for the spending screen.</summary>
-	public const string OpenLastPresent = "mouse 25 1.5\nframes 2\nclick\nframes 300";
+	public const string OpenLastPresent = ClickLastPresent + "\nframes 300";
 }
 
 /// <summary>Reads where things are in the level and aims the sweep's jumps at the next chimney.</summary>
