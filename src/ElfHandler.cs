@@ -45,9 +45,9 @@ public class ElfHandler : MonoBehaviour {
 
         // Random.value can return exactly 1, so each index is in 0 to 50. The three indices may
         // repeat.
-        int index1 = Mathf.FloorToInt(Random.value * 50);
-        int index2 = Mathf.FloorToInt(Random.value * 50);
-        int index3 = Mathf.FloorToInt(Random.value * 50);
+        int index1 = Mathf.FloorToInt(Random.value * LocalData.noOfItems);
+        int index2 = Mathf.FloorToInt(Random.value * LocalData.noOfItems);
+        int index3 = Mathf.FloorToInt(Random.value * LocalData.noOfItems);
         _items.Add(index1);
         itemSprites[0].sprite = Item.getDisplayItem(Item.getRarity(index1), Item.getSpriteIndex(index1), true).First; 
         _items.Add(index2);

@@ -42,7 +42,7 @@ public static class LocalData {
 		localDataList.Add("currentObjective", PlayerPrefs.GetInt("currentObjective"));
 		
 		// Shop slots 0 to 4 get their own keys.
-		for (int i = 0; i < 5; i++) {
+		for (int i = 0; i < Util.NUMBER_OF_SHOP_ITEMS; i++) {
 			localDataList.Add("shopItem_" + i, PlayerPrefs.GetInt("shopItem_" + i));
 		}
 		
