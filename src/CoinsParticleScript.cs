@@ -18,7 +18,7 @@ public class CoinsParticleScript : MonoBehaviour {
     public void playCoinParticleScript(int amount){
         _amount = amount;
         // One particle per coin per second, capped at 20.
-        particleSystem.emissionRate = (float) amount;
+        particleSystem.emissionRate = amount;
 
         if (particleSystem.emissionRate > 20)
         {

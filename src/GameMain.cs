@@ -133,7 +133,7 @@ public class GameMain : MonoBehaviour {
 		
 		// Starting difficulty grows with objective progress, e.g. objective 5 gives 2.0, so the
 		// first gap falls between 5 and 7 units.
-		_difficulty = (float)Util.currentObjective * 0.40f;
+		_difficulty = Util.currentObjective * 0.40f;
 		
 		// Past the last objective for this location (5 at location 0, 8 at location 1), objectives
 		// are switched off and the run starts in death mode.
@@ -523,19 +523,19 @@ public class GameMain : MonoBehaviour {
 							// Bands over the full roll: 0.7 to 0.825 brown, 0.825 to 0.95 grey,
 							// 0.95 to 0.985 silver, and the rest gold.
 							if (rand >= 0.7 && rand < 0.825) {	// Brown: 12.5%
-								int index = (int)Mathf.Floor((float)UnityEngine.Random.Range(0, Util.sprites_assets[0].Value.Count));
+								int index = UnityEngine.Random.Range(0, Util.sprites_assets[0].Value.Count);
 								tup3 = Item.getDisplayItem(Item.RARITY_BROWN, index, true);
 								prim_result = Item.RARITY_BROWN;			
 							} else if (rand >= 0.825 && rand < 0.95) {	// Grey: 12.5%
-								int index = (int)Mathf.Floor((float)UnityEngine.Random.Range(0, Util.sprites_assets[1].Value.Count));
+								int index = UnityEngine.Random.Range(0, Util.sprites_assets[1].Value.Count);
 								tup3 = Item.getDisplayItem(Item.RARITY_GREY, index, true);
 								prim_result = Item.RARITY_GREY;
 							} else if (rand >= 0.95 && rand < 0.985) {	// Silver: 3.5%
-								int index = (int)Mathf.Floor((float)UnityEngine.Random.Range(0, Util.sprites_assets[2].Value.Count));
+								int index = UnityEngine.Random.Range(0, Util.sprites_assets[2].Value.Count);
 								tup3 = Item.getDisplayItem(Item.RARITY_SILVER, index, true);
 								prim_result = Item.RARITY_SILVER;
 							} else {	// Gold: 1.5%
-								int index = (int)Mathf.Floor((float)UnityEngine.Random.Range(0, Util.sprites_assets[3].Value.Count));
+								int index = UnityEngine.Random.Range(0, Util.sprites_assets[3].Value.Count);
 								tup3 = Item.getDisplayItem(Item.RARITY_GOLD, index, true);
 								prim_result = Item.RARITY_GOLD;
 							}							
@@ -635,7 +635,7 @@ public class GameMain : MonoBehaviour {
 				_elf = Instantiate(elf) as GameObject;
 				_elf.transform.position = _targetPlatform.transform.position;
 				_elfReference = _elf.GetComponent<ElfHandler>();
-				_elfReference.jumpsRemaining = (int)Mathf.FloorToInt(3f + UnityEngine.Random.value * 3f);
+				_elfReference.jumpsRemaining = Mathf.FloorToInt(3f + UnityEngine.Random.value * 3f);
 			}
 		}
 	}

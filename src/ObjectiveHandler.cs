@@ -174,7 +174,7 @@ public class Objective {
         description = p_description;
         type = p_type;
         // Random.Range with int arguments excludes the max, so placement is 4, 5 or 6.
-        placement = (int)Mathf.Floor(UnityEngine.Random.Range(4, 7));
+        placement = UnityEngine.Random.Range(4, 7);
         _startPlacement = placement;
     }
 
@@ -192,7 +192,7 @@ public class Objective {
                 list_of_items.Add(entry.Key);
             }
         }
-        itemIndex = list_of_items[(int)Mathf.Floor(UnityEngine.Random.Range(0, list_of_items.Count))].index;
+        itemIndex = list_of_items[UnityEngine.Random.Range(0, list_of_items.Count)].index;
     }
 
     public void resetPlacement()
