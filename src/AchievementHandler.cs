@@ -18,10 +18,9 @@ public static class AchievementHandler{
 		_achievementText = GameObject.Find("AchievementText").guiText;
 		_achievementText.enabled = false;
 
-		Dictionary<int, Achievement> dictionary = new Dictionary<int, Achievement>();
-		dictionary.Add(0, new Achievement { description = "you click on the map!", completed = false });
-		dictionary.Add(1, new Achievement { description = "you made it to a platform!", completed = false });
-		_achievementDictionary = dictionary;
+		_achievementDictionary = new Dictionary<int, Achievement>();
+		_achievementDictionary.Add(0, new Achievement { description = "you click on the map!", completed = false });
+		_achievementDictionary.Add(1, new Achievement { description = "you made it to a platform!", completed = false });
 	}
 
 	/// <summary>

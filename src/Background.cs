@@ -32,8 +32,7 @@ public class Background : MonoBehaviour {
     /// </summary>
     private BackgroundElement getSecondObject(GameObject element, float speed, bool useBgStart) {
 
-        GameObject newSpriteObject;
-        newSpriteObject = Instantiate(element) as GameObject;
+        GameObject newSpriteObject = Instantiate(element) as GameObject;
         newSpriteObject.transform.parent = element.transform.parent;
         newSpriteObject.transform.position = element.transform.position;
         newSpriteObject.transform.position = new Vector3(newSpriteObject.transform.position.x + newSpriteObject.transform.GetComponentInChildren<SpriteRenderer>().bounds.size.x, newSpriteObject.transform.position.y, newSpriteObject.transform.position.z);

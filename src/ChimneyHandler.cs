@@ -111,7 +111,7 @@ public class ChimneyHandler : MonoBehaviour
             _itemDescriptionText = ItemDescriptionTextObject.GetComponent<TextMesh>();
             _itemDescriptionRenderer = ItemDescriptionTextObject.GetComponent<MeshRenderer>();
             _totalItemAmountText = totalItemAmountTextObject.GetComponent<TextMesh>();
-            _totalItemAmountRenderer = totalItemAmountTextObject.GetComponent<MeshRenderer>(); ;
+            _totalItemAmountRenderer = totalItemAmountTextObject.GetComponent<MeshRenderer>();
             _chimneyHoverText = chimneyHoverTextObject.GetComponent<TextMesh>();
             _chimneyHoverTextRenderer = chimneyHoverTextObject.GetComponent<MeshRenderer>();
 

@@ -115,47 +115,24 @@ public class ElfHandler : MonoBehaviour {
             //The velocity of the y axis is based off of it.
             _jumpCount += 0.1f;
 
-            //Our first equation.
-            float xEq = _jumpCount;
-            //Parabolic equation part 1.
-            float y = _amplitude;
-            float yP1 = xEq * xEq;
-            float Eq1 = y * yP1;
-
-            //Our second equation.
-            float xEq2 = _jumpCount;
-            //Parabolic equation part 2.
-            float yP2 = _b;
-            float yP3 = xEq2;
-            float Eq2 = yP2 * yP3;
-
-            //Our last equation.
-            float Eq3 = _c;
-
             // This evaluates y = a*x^2 + b*x + c at the current x, using the coefficients built in
             // jumpToNextPlatform.
-            float jumpCurve = Eq1 + Eq2 + Eq3;
+            float jumpCurve = _amplitude * (_jumpCount * _jumpCount) + _b * _jumpCount + _c;
 
             //If we haven't reached our destination then keep jumping.
             if (jumpCurve < targetChimney.transform.position.y)
             {
-                //Used to test if the end result is equal to our curve value.
-                Vector3 thisValue;
-                thisValue = transform.position;
-
                 //if we are there then terminate the jump.
-                if (thisValue.x >= targetChimney.transform.position.x)
+                if (transform.position.x >= targetChimney.transform.position.x)
                 {
                     _jumping = false;
                     ElfAnimationHandler.elfAnimator.SetBool("Land", true);
                     ElfAnimationHandler.elfAnimator.SetBool("Jump", false);
                     ElfAnimationHandler.elfAnimator.SetBool("Idle", true);
                     _jumpCount = transform.position.x;
-                    Vector3 thatValue;
-                    thatValue = targetChimney.transform.position;
                     // y snaps to the chimney's height. x stays at the last step, which can
                     // overshoot the target's x by up to 0.1.
-                    jumpCurve = thatValue.y;
+                    jumpCurve = targetChimney.transform.position.y;
                     jumpsRemaining--;
                     // jumpsRemaining drops only on landing. The elf becomes catchable when it
                     // reaches exactly 0, and jumpToNextPlatform does nothing once it is 0 or
@@ -193,15 +170,12 @@ public class ElfHandler : MonoBehaviour {
         {
             //Values to carry in equation.
             float x, y, z, yTarget;
-            //Gets the position of the middle of the platform.
-            Vector3 x1_ = landingPlatform.transform.position;
             // x is the midpoint between the two platforms' x positions, where the curve peaks.
-            x = x1_[0] + ((targetPlatform.transform.position[0] - landingPlatform.transform.position[0]) / 2);
+            x = landingPlatform.transform.position[0] + ((targetPlatform.transform.position[0] - landingPlatform.transform.position[0]) / 2);
 
-            //gets the position at the middle of the screen, not including the platform or elf.
-            Vector3 y2_ = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, Camera.main.nearClipPlane));
-            // The peak height is the world y at the centre of the screen.
-            y = y2_[1];
+            // The peak height is the world y at the centre of the screen, not including the platform
+            // or elf.
+            y = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, Camera.main.nearClipPlane))[1];
 
             //Destination y pos,
             yTarget = 0;

@@ -733,8 +733,7 @@ public class GameMain : MonoBehaviour {
 			
 			GameObject popup = GameObject.Find("CoinsContainer/MoneyPopup").gameObject;
 					
-			string s = _landingPlatformReference.rarity;
-			switch(s) {
+			switch(_landingPlatformReference.rarity) {
 				// Coins per search: normal 3 to 6, brown and grey 3 to 11, silver 6 to 18, gold 12
 				// to 36. A rarity not listed reuses the previous amount.
 				case "normal":	_coinAmount = Mathf.CeilToInt(3f + UnityEngine.Random.value * 3f);

@@ -70,11 +70,9 @@ public class ResourcesScript : MonoBehaviour {
             Util.cold = true;
         }
 
-        {
-            // TextMesh needs both the font and its material, and both are taken from this built-in
-            // font in createAlmanacItem.
-            _arialFont = (Font)Resources.GetBuiltinResource(typeof(Font), "Arial.ttf");
-        }
+        // TextMesh needs both the font and its material, and both are taken from this built-in
+        // font in createAlmanacItem.
+        _arialFont = (Font)Resources.GetBuiltinResource(typeof(Font), "Arial.ttf");
 
 
         _sellItemRendererScriptReference = GetComponent<SellItemRenderer>();
@@ -93,8 +91,7 @@ public class ResourcesScript : MonoBehaviour {
         _noOfNewItems = new List<int> { 0, 0, 0, 0 }; //order is brown, grey, silver, gold
         foreach (int itemToFind in Util.itemsToStore)
         {
-            string itemRarity;
-            itemRarity = Item.getRarity(itemToFind);
+            string itemRarity = Item.getRarity(itemToFind);
             // Items with no known rarity are skipped and are not counted in any slot.
             if (itemRarity == null)
             {

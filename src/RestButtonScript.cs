@@ -16,9 +16,8 @@ public class RestButtonScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(mainRef.navigation == true){
-			RaycastHit2D hit;
 			// A zero-direction ray only hits the collider under the mouse point.
-			hit = Physics2D.Raycast (Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+			RaycastHit2D hit = Physics2D.Raycast (Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 			if(hit){
 				if(hit.transform.name.Equals(transform.name)){
 					// Play the hover sound only on the frame the down sprite turns on, so it

@@ -83,8 +83,7 @@ public class TutorialScene_Main : MonoBehaviour {
 		
 		spawn();
 		
-		List<KeyValuePair<string, System.Object>> al;
-		al = new List<KeyValuePair<string, System.Object>>
+		List<KeyValuePair<string, System.Object>> al = new List<KeyValuePair<string, System.Object>>
 		{
 			new KeyValuePair<string, System.Object>("message", new Message { allocatedTime = 0.0f, message = "First day on the job? \nHold down and aim with the mouse to jump to the next chimney.", disableControls = false, type = 0 } ),
 			new KeyValuePair<string, System.Object>("message", new Message { allocatedTime = 5.0f, message = "You get paid a little amount for each chimney cleaned. \n It's barely enough to survive.", disableControls = false, type = 0 } )
@@ -165,7 +164,6 @@ public class TutorialScene_Main : MonoBehaviour {
 		
 		distance = 0;
 		TutorialChimneyHandler targetHandler = _targetPlatform.GetComponent<TutorialChimneyHandler>();
-		targetHandler = _targetPlatform.GetComponent<TutorialChimneyHandler>();
 		targetHandler.type = _chimneyTypes[_currentChimneyIndex + 1];
 		targetHandler.rarity = _chimneyRaritys[_currentChimneyIndex + 1];
 		targetHandler.chimneyTopType = _chimneyTops[_currentChimneyIndex + 1];
@@ -458,7 +456,6 @@ public class TutorialScene_Main : MonoBehaviour {
 				CoinManager.addCoins(_coinAmount);
 				coinParticlesReference.GetComponent<CoinsParticleScript>().playCoinParticleScript(_coinAmount);
 				createPlatform();
-				List<KeyValuePair<string, System.Object>> al;
 				
 				// When createPlatform has stepped past the last chimney, the cleaned chimney is
 				// the target, not the landing chimney.
@@ -475,7 +472,7 @@ public class TutorialScene_Main : MonoBehaviour {
 							_currentNote.GetComponent<NoteScript>().updateText("Merry Christmas Terrance!\nThis should help keep you warm for the rest of the winter!\nFrom Santa.");
 							_currentNote.GetComponent<NoteScript>().init();
 							
-							al = new List<KeyValuePair<string, System.Object>>
+							List<KeyValuePair<string, System.Object>> al = new List<KeyValuePair<string, System.Object>>
 							{
 								new KeyValuePair<string, System.Object>("message", new Message { allocatedTime = 6.0f, message = "It's almost Christmas, \n Santa must have started delivering presents early this year.", disableControls = false, type = 0 } ),
 							};
