@@ -12,7 +12,7 @@ public class ElfHandler : MonoBehaviour {
     private List<int> _items;
 
     private bool _jumping;//Tells us if we are in the middle of jumping.
-    private float _jumpCount;//Tells us how long we have been in the middle of a jump.
+    private float _jumpX;//The elf's x position along the jump curve.
 
     private float _amplitude;//Distance the peak of the jump should cover.
     private float _distance;//Distance between the current platform's center and the destination platform's center.
@@ -35,8 +35,8 @@ public class ElfHandler : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        // _jumpCount holds the elf's x position, not a count. Update advances it by 0.1 per frame.
-        _jumpCount = transform.position.x;
+        // _jumpX starts at the elf's x position. Update advances it by 0.1 per frame.
+        _jumpX = transform.position.x;
         _jumping = false;
         _ready = false;
         firstJump = true;
@@ -113,11 +113,11 @@ public class ElfHandler : MonoBehaviour {
         {
             //Gets the Velocity along the x axis
             //The velocity of the y axis is based off of it.
-            _jumpCount += 0.1f;
+            _jumpX += 0.1f;
 
             // This evaluates y = a*x^2 + b*x + c at the current x, using the coefficients built in
             // jumpToNextPlatform.
-            float jumpCurve = _amplitude * (_jumpCount * _jumpCount) + _b * _jumpCount + _c;
+            float jumpCurve = _amplitude * (_jumpX * _jumpX) + _b * _jumpX + _c;
 
             //If we haven't reached our destination then keep jumping.
             if (jumpCurve < targetChimney.transform.position.y)
@@ -129,7 +129,7 @@ public class ElfHandler : MonoBehaviour {
                     ElfAnimationHandler.elfAnimator.SetBool("Land", true);
                     ElfAnimationHandler.elfAnimator.SetBool("Jump", false);
                     ElfAnimationHandler.elfAnimator.SetBool("Idle", true);
-                    _jumpCount = transform.position.x;
+                    _jumpX = transform.position.x;
                     // y snaps to the chimney's height. x stays at the last step, which can
                     // overshoot the target's x by up to 0.1.
                     jumpCurve = targetChimney.transform.position.y;
@@ -146,7 +146,7 @@ public class ElfHandler : MonoBehaviour {
             }
 
             //Carry out the jump curve.
-            transform.position = new Vector3(_jumpCount, jumpCurve, transform.position.z);
+            transform.position = new Vector3(_jumpX, jumpCurve, transform.position.z);
         }
     }
 
@@ -169,7 +169,7 @@ public class ElfHandler : MonoBehaviour {
         if (jumpsRemaining > 0)
         {
             //Values to carry in equation.
-            float x, y, z, yTarget;
+            float x, y, startX, yTarget;
             // x is the midpoint between the two platforms' x positions, where the curve peaks.
             x = landingPlatform.transform.position[0] + ((targetPlatform.transform.position[0] - landingPlatform.transform.position[0]) / 2);
 
@@ -181,11 +181,11 @@ public class ElfHandler : MonoBehaviour {
             yTarget = 0;
 
             //Gets the x location of the current platform.
-            z = landingPlatform.transform.position[0];
+            startX = landingPlatform.transform.position[0];
 
             //Gets the amplitude
             //Calculation = (0(yvalue at the lowest point of the curve) - y value at the middle of the screen)/(math.pow(x value of current platform - center of given platform))
-            _amplitude = (yTarget - y) / Mathf.Pow(z - x, 2);
+            _amplitude = (yTarget - y) / Mathf.Pow(startX - x, 2);
 
             //==========================
             //Generate Quadratic Equation.
@@ -196,7 +196,7 @@ public class ElfHandler : MonoBehaviour {
             _b = x * (2 * _amplitude) * -1;
 
             //c=y3-amplitude*x2^2-bx1*x2
-            _c = yTarget - _amplitude * Mathf.Pow(z, 2) - _b * z;
+            _c = yTarget - _amplitude * Mathf.Pow(startX, 2) - _b * startX;
 
             // The curve is 0 at both ends rather than at the platforms' heights. Update corrects
             // this by snapping to the target's y on landing.
