@@ -462,7 +462,7 @@ public class GameMain : MonoBehaviour {
 				// An objective chimney appears once the jump count reaches the objective's
 				// placement. It is always a checkpoint, so a fall after it respawns there.
 				if (_numberOfSuccessfulJumps == _activeObjective.placement && !_disableObjectives) {
-					string prim_result = "objective";
+					string rarity = "objective";
 					switch(_activeObjective.type) {
 						case 6:
 							_targetPlatformReference.type = 6;
@@ -473,11 +473,11 @@ public class GameMain : MonoBehaviour {
 							// The chosen item index is carried into the next objective as well.
 							ObjectiveHandler.nextObjective().itemIndex = _activeObjective.itemIndex;
 						
-							Tuple<Sprite, int> tup3 = Item.getDisplayItem(Item.getRarity(_activeObjective.itemIndex), Item.getSpriteIndex(_activeObjective.itemIndex), true);
-							_targetPlatformReference.displayItem = tup3.First;
+							Tuple<Sprite, int> displayItem = Item.getDisplayItem(Item.getRarity(_activeObjective.itemIndex), Item.getSpriteIndex(_activeObjective.itemIndex), true);
+							_targetPlatformReference.displayItem = displayItem.First;
 							_targetPlatformReference.displayItemIndex = _activeObjective.itemIndex;
 						
-							prim_result = Item.getRarity(_activeObjective.itemIndex);
+							rarity = Item.getRarity(_activeObjective.itemIndex);
 						
 							break;
 						case 8:
@@ -485,15 +485,15 @@ public class GameMain : MonoBehaviour {
 							break;
 					}
 
-					_targetPlatformReference.rarity = prim_result;
+					_targetPlatformReference.rarity = rarity;
 					_targetPlatformReference.checkPoint = true;
 				} else {
 					// 70% of chimneys are plain coin chimneys of type 0.
 					float rand = UnityEngine.Random.value;
 					if (rand < 0.7) {
-						string prim_result = "normal";
+						string rarity = "normal";
 						_targetPlatformReference.type = 0;
-						_targetPlatformReference.rarity = prim_result;
+						_targetPlatformReference.rarity = rarity;
 					} else {
 						// At the event location, the bonus type replaces the roll with a fixed
 						// value inside one rarity band. Every non-normal chimney there then gets
@@ -518,31 +518,31 @@ public class GameMain : MonoBehaviour {
 						if (rand >= 0.7) {
 							_targetPlatformReference.type = 1;
 						
-							string prim_result = "";
-							Tuple<Sprite, int> tup3;
+							string rarity = "";
+							Tuple<Sprite, int> displayItem;
 							// Bands over the full roll: 0.7 to 0.825 brown, 0.825 to 0.95 grey,
 							// 0.95 to 0.985 silver, and the rest gold.
 							if (rand >= 0.7 && rand < 0.825) {	// Brown: 12.5%
 								int index = UnityEngine.Random.Range(0, Util.sprites_assets[0].Value.Count);
-								tup3 = Item.getDisplayItem(Item.RARITY_BROWN, index, true);
-								prim_result = Item.RARITY_BROWN;			
+								displayItem = Item.getDisplayItem(Item.RARITY_BROWN, index, true);
+								rarity = Item.RARITY_BROWN;			
 							} else if (rand >= 0.825 && rand < 0.95) {	// Grey: 12.5%
 								int index = UnityEngine.Random.Range(0, Util.sprites_assets[1].Value.Count);
-								tup3 = Item.getDisplayItem(Item.RARITY_GREY, index, true);
-								prim_result = Item.RARITY_GREY;
+								displayItem = Item.getDisplayItem(Item.RARITY_GREY, index, true);
+								rarity = Item.RARITY_GREY;
 							} else if (rand >= 0.95 && rand < 0.985) {	// Silver: 3.5%
 								int index = UnityEngine.Random.Range(0, Util.sprites_assets[2].Value.Count);
-								tup3 = Item.getDisplayItem(Item.RARITY_SILVER, index, true);
-								prim_result = Item.RARITY_SILVER;
+								displayItem = Item.getDisplayItem(Item.RARITY_SILVER, index, true);
+								rarity = Item.RARITY_SILVER;
 							} else {	// Gold: 1.5%
 								int index = UnityEngine.Random.Range(0, Util.sprites_assets[3].Value.Count);
-								tup3 = Item.getDisplayItem(Item.RARITY_GOLD, index, true);
-								prim_result = Item.RARITY_GOLD;
+								displayItem = Item.getDisplayItem(Item.RARITY_GOLD, index, true);
+								rarity = Item.RARITY_GOLD;
 							}							
 							
-							_targetPlatformReference.displayItem = tup3.First;
-							_targetPlatformReference.displayItemIndex = tup3.Second;
-							_targetPlatformReference.rarity = prim_result;
+							_targetPlatformReference.displayItem = displayItem.First;
+							_targetPlatformReference.displayItemIndex = displayItem.Second;
+							_targetPlatformReference.rarity = rarity;
 						}
 					} // else normal
 				} // End of float check
@@ -570,11 +570,11 @@ public class GameMain : MonoBehaviour {
 	/// </summary>
 	private void centerCamera() {
 		Vector3 cameraTargetPosition = _targetPlatform.transform.position;
-		float cameraTargetPositionX = cameraTargetPosition.x - _landingPlatform.transform.position.x;
-		float xPos = (_landingPlatform.transform.position.x + (cameraTargetPositionX) / 2);
+		float newDistance = cameraTargetPosition.x - _landingPlatform.transform.position.x;
+		float xPos = (_landingPlatform.transform.position.x + (newDistance) / 2);
 		// The camera y rises with the gap, so wider jumps are framed higher.
-		float newY = -2.5f + Mathf.Pow(Mathf.Sqrt(cameraTargetPositionX), 1.2f);
-		float windyYLocation = -2.0f + Mathf.Pow(Mathf.Sqrt(cameraTargetPositionX), -0.5f);
+		float newY = -2.5f + Mathf.Pow(Mathf.Sqrt(newDistance), 1.2f);
+		float windyYLocation = -2.0f + Mathf.Pow(Mathf.Sqrt(newDistance), -0.5f);
 		foreach (GameObject g in _windyChimneys) {
 			g.transform.position = new Vector3(g.transform.position.x, windyYLocation, g.transform.position.z);
 		}
@@ -583,7 +583,7 @@ public class GameMain : MonoBehaviour {
 		_savedCameraPosition = cameraContainer.transform.position;
 		iTween.MoveTo(cameraContainer, iTween.Hash("position", new Vector3(xPos, newY, cameraMinDistance), 
 				"time", 2f, "onupdatetarget", this.gameObject, "onupdate", "updateCameraPosition"));
-		float newScale = (cameraTargetPositionX * 1.2f) / 2f;
+		float newScale = (newDistance * 1.2f) / 2f;
 		// The container's x scale also sets the orthographic size in Update, so this scale is the
 		// zoom.
 		iTween.ScaleTo(cameraContainer, iTween.Hash("scale", new Vector3(newScale, newScale, newScale / 2.0f)));

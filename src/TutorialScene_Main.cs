@@ -83,13 +83,13 @@ public class TutorialScene_Main : MonoBehaviour {
 		
 		spawn();
 		
-		List<KeyValuePair<string, System.Object>> al = new List<KeyValuePair<string, System.Object>>
+		List<KeyValuePair<string, System.Object>> events = new List<KeyValuePair<string, System.Object>>
 		{
 			new KeyValuePair<string, System.Object>("message", new Message { allocatedTime = 0.0f, message = "First day on the job? \nHold down and aim with the mouse to jump to the next chimney.", disableControls = false, type = 0 } ),
 			new KeyValuePair<string, System.Object>("message", new Message { allocatedTime = 5.0f, message = "You get paid a little amount for each chimney cleaned. \n It's barely enough to survive.", disableControls = false, type = 0 } )
 		};
 		
-		_openingEvent = new Event(al);
+		_openingEvent = new Event(events);
 		coinsTextReference.text = Util.coins.ToString();
 	}
 	
@@ -259,19 +259,19 @@ public class TutorialScene_Main : MonoBehaviour {
 	}
 	
 	void centerCamera(){
-		float newDistance, middlePosition, cameraX, cameraY, objectScale;
+		float newDistance, middlePosition, newY, windyYLocation, objectScale;
 		
 		Vector3 newPosition = _targetPlatform.transform.position;
 		newDistance = newPosition.x - _landingPlatform.transform.position.x;
 		middlePosition = _landingPlatform.transform.position.x + (newDistance / 2);
 		
 		// Camera height grows with the gap: a gap of 5 gives about -2.5 + 2.236^1.2 ≈ 0.13.
-		cameraX = (-2.5f + Mathf.Pow(Mathf.Sqrt(newDistance), 1.2f));
-		cameraY = (-2f + Mathf.Pow(Mathf.Sqrt(newDistance), -0.5f));
+		newY = (-2.5f + Mathf.Pow(Mathf.Sqrt(newDistance), 1.2f));
+		windyYLocation = (-2f + Mathf.Pow(Mathf.Sqrt(newDistance), -0.5f));
 		_savedCameraPosition = cameraContainer.transform.position;
 		
 		iTween.MoveTo(cameraContainer, iTween.Hash(
-			"position", new Vector3(middlePosition, cameraX, cameraMinDistance),
+			"position", new Vector3(middlePosition, newY, cameraMinDistance),
 			"time", 2.0f,
 			"onupdatetarget", this.gameObject,
 			"onupdate", "updateCameraPosition",
@@ -292,7 +292,7 @@ public class TutorialScene_Main : MonoBehaviour {
 	/// _savedCameraPosition must be refreshed after each call.
 	/// </summary>
 	void updateCameraPosition() {
-		Vector3 updatedPosition = cameraContainer.transform.position - _savedCameraPosition;
+		Vector3 posDelta = cameraContainer.transform.position - _savedCameraPosition;
 		
 		if(_chimneysToDelete.Count > 0) {
 			// Old chimneys are destroyed only once the camera is more than 2 units past the
@@ -306,7 +306,7 @@ public class TutorialScene_Main : MonoBehaviour {
 			}
 		}
 		
-		_backgroundScriptReference.updateBackground(updatedPosition);
+		_backgroundScriptReference.updateBackground(posDelta);
 		_savedCameraPosition = cameraContainer.transform.position;
 	}
 	
@@ -472,12 +472,12 @@ public class TutorialScene_Main : MonoBehaviour {
 							_currentNote.GetComponent<NoteScript>().updateText("Merry Christmas Terrance!\nThis should help keep you warm for the rest of the winter!\nFrom Santa.");
 							_currentNote.GetComponent<NoteScript>().init();
 							
-							List<KeyValuePair<string, System.Object>> al = new List<KeyValuePair<string, System.Object>>
+							List<KeyValuePair<string, System.Object>> events = new List<KeyValuePair<string, System.Object>>
 							{
 								new KeyValuePair<string, System.Object>("message", new Message { allocatedTime = 6.0f, message = "It's almost Christmas, \n Santa must have started delivering presents early this year.", disableControls = false, type = 0 } ),
 							};
 							
-							_secondaryEvent = new Event(al);
+							_secondaryEvent = new Event(events);
 						} else {
 							Destroy(_currentNote);
 							_currentNote = null;
