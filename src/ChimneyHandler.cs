@@ -45,8 +45,8 @@ public class ChimneyHandler : MonoBehaviour
 
     GameObject deliverObject;
 
-    SpriteRenderer deliverObjectSpriteSpriteRenderer;   //Reference to the deliver present sprite value.
-    SpriteRenderer collectObjectSpriteSpriteRenderer;   //Reference to the collect present sprite value.
+    SpriteRenderer deliverObjectSpriteRenderer;   //Reference to the deliver present sprite value.
+    SpriteRenderer collectObjectSpriteRenderer;   //Reference to the collect present sprite value.
 
     MeshRenderer deliverObjectMeshRenderer;         //Reference to the deliver present mesh renderer.
     MeshRenderer collectObjectMeshRenderer;         //Reference to the collect present mesh renderer.
@@ -94,12 +94,12 @@ public class ChimneyHandler : MonoBehaviour
             _alreadyStarted = true;
 
             //Grab references to the deliver present and collect present sprite renderers.
-            GameObject deliverPresentContainer = transform.Find("PresentContainer/DeliverPresent/DeliverPresent_sprite").gameObject;
+            GameObject deliverPresentSprite = transform.Find("PresentContainer/DeliverPresent/DeliverPresent_sprite").gameObject;
             // transform.Find returns null for a missing child path, so every path here must exist
             // under this chimney or .gameObject throws.
-            deliverObjectSpriteSpriteRenderer = deliverPresentContainer.GetComponent<SpriteRenderer>();
-            GameObject collectPresentContainer = transform.Find("PresentContainer/CollectPresent/CollectPresent_sprite").gameObject;
-            collectObjectSpriteSpriteRenderer = collectPresentContainer.GetComponent<SpriteRenderer>();
+            deliverObjectSpriteRenderer = deliverPresentSprite.GetComponent<SpriteRenderer>();
+            GameObject collectPresentSprite = transform.Find("PresentContainer/CollectPresent/CollectPresent_sprite").gameObject;
+            collectObjectSpriteRenderer = collectPresentSprite.GetComponent<SpriteRenderer>();
 
             //Grab references to the deliver and collect present texts.
             GameObject deliverObject = transform.Find("PresentContainer/DeliverPresent/DeliverPresent_text").gameObject;
@@ -566,7 +566,7 @@ public class ChimneyHandler : MonoBehaviour
                 }
                 else
                 {
-                    collectObjectSpriteSpriteRenderer.enabled = false;
+                    collectObjectSpriteRenderer.enabled = false;
                     _presentSpriteRenderer.enabled = false;
                     collectObjectMeshRenderer.enabled = false;
                 }
@@ -577,13 +577,13 @@ public class ChimneyHandler : MonoBehaviour
                 {
                     // displayItem must be assigned before this for the deliver sprite to show the
                     // right item.
-                    deliverObjectSpriteSpriteRenderer.sprite = _displayItem;
-                    deliverObjectSpriteSpriteRenderer.enabled = true;
+                    deliverObjectSpriteRenderer.sprite = _displayItem;
+                    deliverObjectSpriteRenderer.enabled = true;
                 }
                 else
                 {
                     _presentSpriteRenderer.enabled = false;
-                    deliverObjectSpriteSpriteRenderer.enabled = false;
+                    deliverObjectSpriteRenderer.enabled = false;
                 }
             }
             // The texts are refreshed for every type, including chimneys that are neither collect

@@ -107,13 +107,13 @@ public class NoteScript : MonoBehaviour {
 
         // Fades the prompt's alpha from its current value to 1 over a quarter second; iTween
         // reports each step to OnColorUpdated on this object.
-        Hashtable args2 = new Hashtable();
-        args2.Add("from", _meshToFadeIn.color);
-        args2.Add("to", new Color(_meshToFadeIn.color.r, _meshToFadeIn.color.g, _meshToFadeIn.color.b, 1));
-        args2.Add("time", 0.25);
-        args2.Add("onupdatetarget", gameObject);
-        args2.Add("onupdate", "OnColorUpdated");
-        iTween.ValueTo(_meshToFadeIn.gameObject, args2);
+        Hashtable args = new Hashtable();
+        args.Add("from", _meshToFadeIn.color);
+        args.Add("to", new Color(_meshToFadeIn.color.r, _meshToFadeIn.color.g, _meshToFadeIn.color.b, 1));
+        args.Add("time", 0.25);
+        args.Add("onupdatetarget", gameObject);
+        args.Add("onupdate", "OnColorUpdated");
+        iTween.ValueTo(_meshToFadeIn.gameObject, args);
     }
 
     private void OnColorUpdated(Color color)

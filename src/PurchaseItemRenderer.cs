@@ -38,8 +38,8 @@ public class PurchaseItemRenderer : MonoBehaviour {
     void renderPurchaseItemWindow(int windowID)
     {
         GUI.DrawTexture(new Rect(0, 0, 371, 204), background);
-        Texture2D mImage = Util.texture_discovered_assets[_purchaseItemIndex];
-        GUI.Box(new Rect(148.49f, 25.49f, 75f, 75f), mImage, iconGUIStyle);
+        Texture2D icon = Util.texture_discovered_assets[_purchaseItemIndex];
+        GUI.Box(new Rect(148.49f, 25.49f, 75f, 75f), icon, iconGUIStyle);
         
         // Brown and grey both cost 100; a rarity not listed keeps the last cost set.
         switch (Item.getRarity(_purchaseItemIndex))

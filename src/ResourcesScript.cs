@@ -136,14 +136,14 @@ public class ResourcesScript : MonoBehaviour {
         // The bonus location range grows by one for every four objectives past the third; for id
         // 11, (11-3)/4 gives 2, so the location is 0 or 1. The division is integer division, so
         // FloorToInt only converts the type.
-        int z = Mathf.FloorToInt((ObjectiveHandler.activeObjective().id - 3) / 4);
+        int locationCount = Mathf.FloorToInt((ObjectiveHandler.activeObjective().id - 3) / 4);
         //define next placement of event
-        if (z > 0)
+        if (locationCount > 0)
         {
             float v = UnityEngine.Random.value;
             // The same random v chooses both the location and the type, so the two are not
-            // independent; v = 0.45 with z = 2 gives location 0 and type 2.
-            Util.eventLocation = Mathf.FloorToInt(v * z);
+            // independent; v = 0.45 with locationCount = 2 gives location 0 and type 2.
+            Util.eventLocation = Mathf.FloorToInt(v * locationCount);
             if (v < 0.2)
             {
                 Util.eventLocationType = 0;
@@ -252,7 +252,7 @@ public class ResourcesScript : MonoBehaviour {
     /// index is the position within the displayed grid, and it is mapped back to the index in
     /// storage for the current rarity.
     /// </summary>
-    private void updateAlamancTextAmount(int index)
+    private void updateAlmanacTextAmount(int index)
     {
         _itemAmountTexts[index].GetComponent<TextMesh>().text = Util.items_storage.Values.ElementAt(Item.getNormalIndex(_buttonItemSelection, index)).ToString();
     }
@@ -438,7 +438,7 @@ public class ResourcesScript : MonoBehaviour {
                         AudioSource.PlayClipAtPoint(mapHoverSound.clip, new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z+ 4));
                         // The grid text is refreshed on close because a sale may have lowered the
                         // stored count.
-                        updateAlamancTextAmount(_almanacItemSelected);
+                        updateAlmanacTextAmount(_almanacItemSelected);
                         _sellItemRendererScriptReference.render = false;
                         _navigation = true;
 
@@ -500,7 +500,7 @@ public class ResourcesScript : MonoBehaviour {
                     if (_sellItemRendererScriptReference.render)
                     {
                         AudioSource.PlayClipAtPoint(mapHoverSound.clip, new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z + 4));
-                        updateAlamancTextAmount(_almanacItemSelected);
+                        updateAlmanacTextAmount(_almanacItemSelected);
                         _sellItemRendererScriptReference.render = false;
                         _navigation = true;
                     }

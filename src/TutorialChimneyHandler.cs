@@ -11,7 +11,7 @@ public class TutorialChimneyHandler : MonoBehaviour {
 	private int _type;
 	private bool _displayPresent;
 	private GameObject deliverObject;
-	private SpriteRenderer collectObjectSpriteSpriteRenderer;
+	private SpriteRenderer collectObjectSpriteRenderer;
 	private MeshRenderer collectObjectMeshRenderer;
 	private GameObject collectObject;
 	
