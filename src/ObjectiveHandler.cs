@@ -15,7 +15,6 @@ public static class ObjectiveHandler {
     {
         objectives = new List<Objective>();
         bool completed;
-        int i;
 
         objectiveDescriptions = new List<string>
         {
@@ -75,7 +74,7 @@ public static class ObjectiveHandler {
 
         // 24 is hard-coded here, in activeObjective and in ObjectiveShelf; adding objectives means
         // changing all of them.
-        for (i = 0; i < 24; i++)
+        for (int i = 0; i < 24; i++)
         {
             if (i < Util.currentObjective)
             {

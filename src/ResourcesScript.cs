@@ -182,69 +182,65 @@ public class ResourcesScript : MonoBehaviour {
     /// </summary>
     private void createAlmanacItem(int minValue, int maxValue, float xIncrement, float yIncrement, int count)
     {
-        int i = minValue;
+        for (int i = minValue; i < maxValue; i++)
         {
             bool undis = false;
-            for (; i < maxValue; i++)
+            GameObject almanacItem = new GameObject();
+            almanacItem.AddComponent<SpriteRenderer>();
+            almanacItem.AddComponent<BoxCollider2D>();
+            almanacItem.GetComponent<BoxCollider2D>().size = new Vector2(2.0f, 2.0f);
+            almanacItem.name = "almanacItem_" + i;
+            almanacItem.renderer.sortingLayerName = "UI";
+            // items_storage is read by position, so its key order has to match the rarity
+            // blocks that updateAlmanacItems derives from sprites_assets.
+            if (Util.items_storage.Values.ElementAt(i) > 0)
             {
-                undis = false;
-                GameObject almanacItem = new GameObject();
-                almanacItem.AddComponent<SpriteRenderer>();
-                almanacItem.AddComponent<BoxCollider2D>();
-                almanacItem.GetComponent<BoxCollider2D>().size = new Vector2(2.0f, 2.0f);
-                almanacItem.name = "almanacItem_" + i;
-                almanacItem.renderer.sortingLayerName = "UI";
-                // items_storage is read by position, so its key order has to match the rarity
-                // blocks that updateAlmanacItems derives from sprites_assets.
-                if (Util.items_storage.Values.ElementAt(i) > 0)
-                {
-                    almanacItem.GetComponent<SpriteRenderer>().sprite = Util.items_storage.Keys.ElementAt(i).deliveredIcon;
-                }
-                else
-                {
-                    almanacItem.GetComponent<SpriteRenderer>().sprite = Util.items_storage.Keys.ElementAt(i).undiscoveredIcon;
-                    undis = true;
-                }
-                almanacItem.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
-
-                // The incoming xIncrement is overwritten for every cell; for count 7 it gives x =
-                // 2 * 1.5 = 3 in row two.
-                xIncrement = (count % 5) * 1.5f;
-                if (count % 5 == 0)
-                {
-                    yIncrement += 1.5f;
-                }
-                count++;
-                GameObject amountText = new GameObject();
-                amountText.AddComponent<TextMesh>();
-                amountText.AddComponent<uiTextScript>();
-                amountText.GetComponent<MeshRenderer>().material = _arialFont.material;
-
-                TextMesh newText = amountText.GetComponent<TextMesh>();
-                newText.font = _arialFont;
-                // Undiscovered items show an empty count, so their amount is hidden.
-                if (!undis)
-                {
-                    newText.text = Util.items_storage.Values.ElementAt(i).ToString();
-                }
-                newText.fontSize = 27;
-                newText.characterSize = 0.1f;
-                newText.offsetZ = -1.0f;
-                newText.anchor = TextAnchor.MiddleCenter;
-                newText.alignment = TextAlignment.Center;
-                newText.fontStyle = FontStyle.Bold;
-                newText.color = new Color(0, 0, 0);
-
-                amountText.transform.parent = almanacItem.transform;
-                // The parent is assigned before the position, so this world position is replaced
-                // for the whole text when the cell is placed below; the amount then moves with its
-                // cell.
-                amountText.transform.position = new Vector3(0.0f, -0.55f, 0.0f);
-
-                _itemAmountTexts.Add(amountText);
-                almanacItem.transform.position = new Vector3(itemXOffset + xIncrement, itemYOffset - yIncrement, 0);
-                _itemSprites.Add(almanacItem);
+                almanacItem.GetComponent<SpriteRenderer>().sprite = Util.items_storage.Keys.ElementAt(i).deliveredIcon;
             }
+            else
+            {
+                almanacItem.GetComponent<SpriteRenderer>().sprite = Util.items_storage.Keys.ElementAt(i).undiscoveredIcon;
+                undis = true;
+            }
+            almanacItem.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
+
+            // The incoming xIncrement is overwritten for every cell; for count 7 it gives x =
+            // 2 * 1.5 = 3 in row two.
+            xIncrement = (count % 5) * 1.5f;
+            if (count % 5 == 0)
+            {
+                yIncrement += 1.5f;
+            }
+            count++;
+            GameObject amountText = new GameObject();
+            amountText.AddComponent<TextMesh>();
+            amountText.AddComponent<uiTextScript>();
+            amountText.GetComponent<MeshRenderer>().material = _arialFont.material;
+
+            TextMesh newText = amountText.GetComponent<TextMesh>();
+            newText.font = _arialFont;
+            // Undiscovered items show an empty count, so their amount is hidden.
+            if (!undis)
+            {
+                newText.text = Util.items_storage.Values.ElementAt(i).ToString();
+            }
+            newText.fontSize = 27;
+            newText.characterSize = 0.1f;
+            newText.offsetZ = -1.0f;
+            newText.anchor = TextAnchor.MiddleCenter;
+            newText.alignment = TextAlignment.Center;
+            newText.fontStyle = FontStyle.Bold;
+            newText.color = new Color(0, 0, 0);
+
+            amountText.transform.parent = almanacItem.transform;
+            // The parent is assigned before the position, so this world position is replaced
+            // for the whole text when the cell is placed below; the amount then moves with its
+            // cell.
+            amountText.transform.position = new Vector3(0.0f, -0.55f, 0.0f);
+
+            _itemAmountTexts.Add(amountText);
+            almanacItem.transform.position = new Vector3(itemXOffset + xIncrement, itemYOffset - yIncrement, 0);
+            _itemSprites.Add(almanacItem);
         }
     }
 
