@@ -43,7 +43,7 @@ public class PowerUpScript : MonoBehaviour {
             {
                 // A negative _multi plays in reverse; clamping holds the first or last frame
                 // rather than wrapping.
-                _index += 1 * _multi;
+                _index += _multi;
 
                 if (_index < 0)
                 {

@@ -27,7 +27,7 @@ public class TutorialScene_Main : MonoBehaviour {
 	/// The per-chimney tables are indexed by chimney index 0..5; they need one more entry than
 	/// _levelLength because the target chimney is always read at index + 1.
 	/// </summary>
-	private string[] _chimneyRaritys = {"normal", "objective", "normal", "normal", "normal", "normal"};
+	private string[] _chimneyRarities = {"normal", "objective", "normal", "normal", "normal", "normal"};
 	private int[] _chimneyTypes = {0, -1, -2, -3, -4, -5};
 	/// <summary>
 	/// Distances are gaps from the previous chimney, so a chimney's x is the running sum; index 3
@@ -138,7 +138,7 @@ public class TutorialScene_Main : MonoBehaviour {
 		
 		if(_currentChimneyIndex > 0) {
 			_chimneyHandlerReference.type = _chimneyTypes[_currentChimneyIndex];
-			_chimneyHandlerReference.rarity = _chimneyRaritys[_currentChimneyIndex];
+			_chimneyHandlerReference.rarity = _chimneyRarities[_currentChimneyIndex];
 			// Landing chimney i reads slot i - 1, the same slot its clean was stored in.
 			_chimneyHandlerReference.searched = Convert.ToBoolean(_tutorialChimneysCleaned[_currentChimneyIndex - 1]);
 			_chimneyHandlerReference.checkPoint = _chimneyCheckpoints[_currentChimneyIndex];
@@ -165,7 +165,7 @@ public class TutorialScene_Main : MonoBehaviour {
 		distance = 0;
 		TutorialChimneyHandler targetHandler = _targetPlatform.GetComponent<TutorialChimneyHandler>();
 		targetHandler.type = _chimneyTypes[_currentChimneyIndex + 1];
-		targetHandler.rarity = _chimneyRaritys[_currentChimneyIndex + 1];
+		targetHandler.rarity = _chimneyRarities[_currentChimneyIndex + 1];
 		targetHandler.chimneyTopType = _chimneyTops[_currentChimneyIndex + 1];
 		targetHandler.searched = Convert.ToBoolean(_tutorialChimneysCleaned[_currentChimneyIndex]);
 		targetHandler.cleanOrder = _tutorialChimneysCleaned[_currentChimneyIndex];
@@ -201,7 +201,7 @@ public class TutorialScene_Main : MonoBehaviour {
 			_targetPlatform = Instantiate(chimney) as GameObject;
 			TutorialChimneyHandler newPlatformHandler = _targetPlatform.GetComponent<TutorialChimneyHandler>();
 			newPlatformHandler.type = _chimneyTypes[_currentChimneyIndex + 1];
-			newPlatformHandler.rarity = _chimneyRaritys[_currentChimneyIndex + 1];
+			newPlatformHandler.rarity = _chimneyRarities[_currentChimneyIndex + 1];
 			newPlatformHandler.chimneyTopType = _chimneyTops[_currentChimneyIndex + 1];
 			newPlatformHandler.searched = Convert.ToBoolean(_tutorialChimneysCleaned[_currentChimneyIndex]);
 			newPlatformHandler.cleanOrder = _tutorialChimneysCleaned[_currentChimneyIndex];
